@@ -1,0 +1,13 @@
+using UnityEngine;
+
+using UnityEngine.SceneManagement;
+
+public class CIAni : MonoBehaviour {
+	void Awake() {
+		Time.timeScale = 1;
+	}
+
+	public void AniEnd() {
+		SceneManager.LoadScene("Intro");
+	}
+}

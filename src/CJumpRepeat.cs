@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class CJumpRepeat : CAtion {
+
+	Vector3 startPosition;
+	
+	float hight;
+	float moveCount;
+	bool upCheck;
+	
+	float time = 1f;
+	
+	public float speed = 1f;
+	
+	void Update () 
+	{
+		if(trigger)
+		{
+			if(!upCheck)
+			{
+				moveCount += hight * Time.deltaTime * speed / time;
+				
+				speed -= 0.5f*Time.deltaTime/time;
+				
+				transform.localPosition = new Vector3(transform.localPosition.x,startPosition.y + moveCount,transform.localPosition.z);
+				
+				if(moveCount > hight)
+				{
+					transform.localPosition = new Vector3(transform.localPosition.x,startPosition.y + hight,transform.localPosition.z);
+					moveCount = hight;
+					upCheck = true;
+					transform.eulerAngles = Vector3.forward * 180;
+					
+				}
+			}
+			else
+			{
+				moveCount -= hight * Time.deltaTime * speed / time;
+				speed += 0.5f*Time.deltaTime/time;
+				transform.localPosition = new Vector3(transform.localPosition.x,startPosition.y + moveCount,transform.localPosition.z);
+				
+				if (moveCount < 0)
+				{
+					transform.localPosition = new Vector3(transform.localPosition.x,startPosition.y,transform.localPosition.z);
+					moveCount = 0;
+					upCheck = false;
+					speed = 1;
+					transform.eulerAngles = Vector3.zero;
+				}
+				
+			}
+		}
+	}
+	override public void run()
+	{
+		if (!trigger) {
+			
+			startPosition = transform.localPosition;
+			moveCount = 0f;
+			upCheck = false;
+			
+			trigger = true;
+		}
+	}
+	public void setting(float hight)
+	{
+		this.hight = hight;
+		
+	}
+	public void setting(float hight , float time)
+	{
+		this.hight = hight;
+		this.time = time;
+		
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameOver_Back : Android_Back
+{
+    override public void Escape()
+    {
+        GUIManager.GetInstance().pushHome();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NickName_Back : Android_Back {
+
+    public Ranking _Ranking;
+
+    override public void Escape()
+    {
+        _Ranking.NickNameWindowOff();
+    }
+}

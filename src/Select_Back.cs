@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Select_Back : Android_Back
+{
+    override public void Escape()
+    {
+        GUIManager.GetInstance().pushSelectBack();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Setting_Back : Android_Back
+{
+    override public void Escape()
+    {
+        GUIManager.GetInstance().pushOptionExit();
+    }
+}
