@@ -8,6 +8,6 @@ public class CIAni : MonoBehaviour {
 	}
 
 	public void AniEnd() {
-		SceneManager.LoadScene("Intro");
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Intro");
 	}
 }

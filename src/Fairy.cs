@@ -14,7 +14,7 @@ public class Fairy : MonoBehaviour {
 	}
 
 	void OnMouseDown() {
-		if(GameManager.GetInstance().PresentState == GameState.Play) {
+		if(GameManager.GetInstance().PresentState != GameManager.GameState.RedyState) {
 			Trigger.enabled = false;
 			FairyManager.GetInstance().ShowWindow();
 			_Hand.TutorialComplete();

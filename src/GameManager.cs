@@ -296,7 +296,7 @@ public class GameManager : MonoBehaviour {
         if (StageIndex == 0)
         {
             _AgainCount = 0;
-            QuestManager.GetInstance().SetQuest(QuestManager.QuestType.PLAY, 1);
+            QuestManager.GetInstance().SetQuest(3, 1);
             ComboManager.GetInstance().ResetCount();
         }
     }

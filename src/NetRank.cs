@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 using CalsaRa;
-using CalsaRa.Post;
-using CalsaRa.Http;
+using static CalsaRa.Post;
+using static CalsaRa.Http;
 
 using LitJson;
 

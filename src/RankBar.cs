@@ -40,6 +40,6 @@ public class RankBar : MonoBehaviour {
 
 		IDLabel.text = name;
 
-		ScoreLabel.text = score.ToString() + (ranks != Ranks.Score ? string.Empty : "M");
+		ScoreLabel.text = score.ToString() + (ranks != Ranks.Distance ? string.Empty : "M");
 	}
 }

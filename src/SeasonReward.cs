@@ -1,7 +1,7 @@
 using UnityEngine;
 using CalsaRa;
-using CalsaRa.Post;
-using CalsaRa.Http;
+using static CalsaRa.Post;
+using static CalsaRa.Http;
 using Syverio_DataManager;
 using LitJson;
 

@@ -14,6 +14,6 @@ public class TestCheck : MonoBehaviour {
 
     void Load()
     {
-        SceneManager.LoadScene("Logo");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Logo");
     }
 }

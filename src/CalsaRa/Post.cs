@@ -33,7 +33,7 @@ namespace CalsaRa {
 
 			try	//JSON to 구조체 -> 여기선 LB 확인하려고 처리한다. 
 			{
-				ProtocolADT _ADT = JsonMapper.ToObject<ProtocolADT> (SEED.Decrypt (needdata.mWWW.text, Http.ISingle.SeedKey));
+				ProtocolADT _ADT = JsonMapper.ToObject<PT_StartCheck> (SEED.Decrypt (needdata.mWWW.text, Http.ISingle.SeedKey));
 
 				if (_ADT._STATE == "CheckingServer")
 				{

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PromotionUI : MonoBehaviour {
+	public void Close() {
+		gameObject.SetActive(false);
+	}
+}
