@@ -41,7 +41,7 @@ public class Quest : MonoBehaviour {
 		if(Gage == null)
 			Gage = transform.Find("Gage").GetComponent<UISprite>();
 		if(GetButton == null)
-			GetButton = GetComponentInChildren<UIButton>();
+			GetButton = GetComponentInChildren<UIButton>(true);
 		if(GetButtonLabel == null)
 			GetButtonLabel = GetButton.transform.FindChild("Label").GetComponent<UILabel>();
 		if(GetButtonCheck == null)

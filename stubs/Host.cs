@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Timed> invokes = new List<Timed>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
-        internal static bool makingPrefab;
+        internal static bool makingPrefab, loading;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Clip> clips = new List<Clip>();
         static readonly List<Clip> spineEvents = new List<Clip>();
@@ -29,9 +29,14 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         /// <summary>Every message the stand-ins log (ads, store, analytics, Debug): runs and tests read it.</summary>
         public static readonly List<string> Log = new List<string>();
-        public static bool Echo = true;
+        /// <summary>Echo prints what the stand-ins say as it happens; EchoLogs adds the scripts' Debug.Log lines.</summary>
+        public static bool Echo, EchoLogs;
 
-        internal static void Write(string line) { Log.Add(line); if (Echo) Console.WriteLine(line); }
+        internal static void Write(string line)
+        {
+            Log.Add(line);
+            if (Echo && (EchoLogs || !line.StartsWith("[log]"))) Console.WriteLine(line);
+        }
 
         // ---- the start's part ----
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -70,7 +75,7 @@ namespace UnityEngine
             Time.Advance(dt);
             var all = Behaviours();
             foreach (MonoBehaviour b in all)
-                if (!b.started && Runs(b)) { b.started = true; Call(b, "Start", null); }
+                if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in all) if (Runs(b)) Call(b, "FixedUpdate", null);
             Physics();
             foreach (MonoBehaviour b in all) if (Runs(b)) Call(b, "Update", null);
@@ -111,30 +116,37 @@ namespace UnityEngine
             if (b != null)
             {
                 if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
-                if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable", null);
+                if (b.enabled && !b.destroyed && !b.enabledState && b.gameObject.activeInHierarchy) { b.enabledState = true; Call(b, "OnEnable", null); }
             }
             else if (c is Animator && ((Animator)c).enabled) FireClips(c.gameObject, "");
+        }
+
+        static void Deactivate(MonoBehaviour b)
+        {
+            if (!b.enabledState) return;
+            b.enabledState = false;
+            Call(b, "OnDisable", null);
         }
 
         internal static void ActiveChanged(GameObject go, bool active)
         {
             foreach (Component c in go.components.ToArray())
             {
-                if (c.destroyed) continue;
+                if (c.destroyed || go.activeInHierarchy != active) continue;
                 if (active) Activate(c);
-                else if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
+                else if (c is MonoBehaviour)
                 {
                     foreach (Coroutine r in routines) if (r.owner == c) r.done = true;
-                    Call(c, "OnDisable", null);
+                    Deactivate((MonoBehaviour)c);
                 }
             }
             foreach (Transform child in go.transform.children.ToArray())
-                if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, active);
+                if (child.gameObject.activeSelf && go.activeInHierarchy == active) ActiveChanged(child.gameObject, active);
         }
 
         internal static void EnabledChanged(Behaviour b, bool enabled)
         {
-            if (b is MonoBehaviour) { if (enabled) Activate(b); else Call(b, "OnDisable", null); }
+            if (b is MonoBehaviour) { if (enabled) Activate(b); else Deactivate((MonoBehaviour)b); }
             else if (enabled && b is Animator) FireClips(b.gameObject, "");
         }
 
@@ -164,7 +176,7 @@ namespace UnityEngine
             var b = c as MonoBehaviour;
             if (b != null && c.gameObject.live)
             {
-                if (active && b.enabled) Call(b, "OnDisable", null);
+                Deactivate(b);
                 if (b.awoken) Call(b, "OnDestroy", null);
                 invokes.RemoveAll(i => i.owner == b);
                 foreach (Coroutine r in routines) if (r.owner == b) r.done = true;
@@ -184,7 +196,11 @@ namespace UnityEngine
             contacts.Clear();
             SceneName = name;
             Write("[scene] " + name);
-            build();
+            loading = true;
+            try { build(); } finally { loading = false; }
+            foreach (GameObject g in AllLive().ToList())
+                if (g.activeInHierarchy && !g.destroyed)
+                    foreach (Component c in g.components.ToArray()) if (!c.destroyed && g.activeInHierarchy) Activate(c);
         }
 
         // ---- messages ----
@@ -289,10 +305,10 @@ namespace UnityEngine
                 After(c.after, () => { if (go != null) go.SendMessage(c.method, null, SendMessageOptions.DontRequireReceiver); });
         }
 
-        internal static void FireSpine(Spine.AnimationState state, string animation)
+        internal static void FireSpine(SkeletonAnimation sa, string animation, int play)
         {
             foreach (Clip c in spineEvents.Where(c => c.param == animation).ToList())
-                After(c.after, () => state.Fire(c.method));
+                After(c.after, () => { if (sa != null && sa.play == play) sa.state.Fire(c.method); });
         }
 
         // ---- 2D triggers ----

@@ -34,13 +34,16 @@ public class SkeletonAnimation : MonoBehaviour
     public string initialSkinName, _animationName;
     public bool loop;
     public float timeScale = 1;
+    internal int play;
+    /// <summary>Setting another animation plays it; Reset plays the current one again on a new state.</summary>
     public string AnimationName
     {
         get { return _animationName; }
-        set { _animationName = value; UnityEngine.Host.FireSpine(state, value); }
+        set { if (value == _animationName) return; _animationName = value; Play(); }
     }
     public Spine.Skeleton Skeleton { get { return skeleton; } }
-    public void Reset() { state = new Spine.AnimationState(); skeleton.SetSkin(initialSkinName); }
+    public void Reset() { state = new Spine.AnimationState(); skeleton.SetSkin(initialSkinName); Play(); }
+    void Play() { UnityEngine.Host.FireSpine(this, _animationName, ++play); }
 }
 
 public class SkeletonUtilityBone : MonoBehaviour { public string boneName; }

@@ -99,7 +99,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(t, true);
             Attach(c);
-            if (live && activeInHierarchy) Host.Activate(c);
+            if (live && activeInHierarchy && !Host.loading) Host.Activate(c);
             return c;
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -138,7 +138,7 @@ namespace UnityEngine
             if (activeField == value) return;
             bool before = activeInHierarchy;
             activeField = value;
-            if (live && before != activeInHierarchy) Host.ActiveChanged(this, !before);
+            if (live && !Host.loading && before != activeInHierarchy) Host.ActiveChanged(this, !before);
         }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -224,7 +224,7 @@ namespace UnityEngine
                 Vector3 ps = p != null ? p.lossyScale : Vector3.one;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
-            if (gameObject.live && before != gameObject.activeInHierarchy) Host.ActiveChanged(gameObject, !before);
+            if (gameObject.live && !Host.loading && before != gameObject.activeInHierarchy) Host.ActiveChanged(gameObject, !before);
         }
         static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
@@ -282,7 +282,7 @@ namespace UnityEngine
             {
                 if (_enabled == value) return;
                 _enabled = value;
-                if (gameObject != null && gameObject.live && gameObject.activeInHierarchy) Host.EnabledChanged(this, value);
+                if (gameObject != null && gameObject.live && !Host.loading && gameObject.activeInHierarchy) Host.EnabledChanged(this, value);
             }
         }
         public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
@@ -307,7 +307,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started, awoken;
+        internal bool started, awoken, enabledState;
 
         public static void print(object message) { Debug.Log(message); }
         public bool useGUILayout;
@@ -347,7 +347,7 @@ namespace UnityEngine
             if (parent != null) copy.transform.SetParent(parent, false);
             if (pos.HasValue) copy.transform.position = pos.Value;
             if (rot.HasValue) copy.transform.rotation = rot.Value;
-            if (copy.activeInHierarchy) Host.ActiveChanged(copy, true);
+            if (copy.activeInHierarchy && !Host.loading) Host.ActiveChanged(copy, true);
             return original is GameObject ? (Object)copy : (Object)map[original];
         }
 

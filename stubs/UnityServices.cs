@@ -53,7 +53,7 @@ namespace UnityEngine
     {
         public static void Log(object m) { Host.Write("[log] " + m); }
         public static void LogWarning(object m) { Host.Write("[warning] " + m); }
-        public static void LogError(object m) { Host.Write("[error] " + m); }
+        public static void LogError(object m) { Host.Write("[error] " + m + (Environment.GetEnvironmentVariable("GAME_TRACE") == null ? "" : "\n" + Environment.StackTrace)); }
         public static void LogException(Exception e) { Host.Write("[exception] " + e); }
     }
 
@@ -247,6 +247,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text = "";
+        public override string ToString() { return text; }
         public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
