@@ -44,7 +44,7 @@ namespace Start
             Host.Start("Logo");
         }
 
-        /// <summary>The settings: random seed, saved-data file, system language, network reachability.</summary>
+        /// <summary>The settings: random seed, saved-data file, system language, network reachability, the scripts' log.</summary>
         public static void Setting(string name, string value)
         {
             switch (name)
@@ -55,6 +55,7 @@ namespace Start
                 case "network":
                     Application.internetReachability = value == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                     break;
+                case "log": Host.EchoLogs = value == "on"; break;
                 default: throw new ArgumentException("unknown setting " + name);
             }
         }

@@ -1,0 +1,62 @@
+// The tests' player: launches the start's scenes on a fresh saved-data file and types its commands.
+using System;
+using System.IO;
+using Start;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public class Player
+    {
+        public Player(params string[] saved)
+        {
+            string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+            Program.Setting("prefs", prefs);
+            Program.Setting("seed", "1");
+            Program.Setting("network", "on");
+            Program.Setting("language", "English");
+            for (int i = 0; i + 1 < saved.Length; i += 2) PlayerPrefs.SetString(saved[i], saved[i + 1]);
+            Host.ThrowExceptions = true;
+            Program.Boot();
+        }
+
+        /// <summary>A returning player: tutorial done, on the ready screen.</summary>
+        public static Player Ready(params string[] saved)
+        {
+            var p = new Player(saved.Length == 0 ? new[] { "Tutorial", "True" } : saved);
+            p.Do("wait 8.5");
+            Assert.Equal("Game", Host.SceneName);
+            return p;
+        }
+
+        public Player Do(params string[] lines)
+        {
+            foreach (string l in lines) Program.Do(l);
+            return this;
+        }
+
+        public static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+        public static GameObject Find(string path) { return GameObject.Find(path); }
+        public static bool Active(string path) { return GameObject.Find(path) != null; }
+        public static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+        public static string Saved(string key) { return Syverio_DataManager.Shard.Load_Data(key); }
+
+        /// <summary>Holds as long as the stick must grow to reach the next block at (0 = near edge, 0.5 = centre, 1 = far edge).</summary>
+        public Player Stick(float at)
+        {
+            GameManager gm = GameManager.GetInstance();
+            while (gm.PresentState != GameManager.GameState.StickState || gm.NextBlock.GetComponent<CMoveBy>().trigger) Do("wait 0.1");
+            var block = gm.NextBlock.GetComponent<BoxCollider2D>();
+            float edge = gm.PresentBlock.transform.position.x + gm.PresentBlock.GetComponent<SpriteRenderer>().sprite.texture.width / 200f;
+            float length = gm.NextBlock.transform.position.x - block.size.x / 2 + block.size.x * at - edge;
+            StickIncrease inc = gm.StickObject.GetComponentInChildren<StickIncrease>(true);
+            float speed = inc != null ? inc.IncreaseSpeed : gm.StickObject.GetComponentInChildren<StickBackIncrease>(true).IncreaseSpeed;
+            Do("press");
+            Host.Run(length / speed - Program.Frame - 0.1f / 10, Program.Frame);
+            return Do("release");
+        }
+    }
+}
