@@ -24,7 +24,7 @@ namespace Start
             }
             Host.Echo = true;
             Boot();
-            Console.WriteLine("Ready. Commands: wait S, press, release, hold S, tap, click PATH METHOD [ARG], key escape, push KEY VALUE, show, quit");
+            Console.WriteLine("Ready. Commands: wait S, press, release, hold S, tap, click PATH METHOD [ARG], type PATH TEXT, key escape, push KEY VALUE, show, quit");
             string line;
             while (!Application.HasQuit && (line = input.ReadLine()) != null)
             {
@@ -44,7 +44,7 @@ namespace Start
             Host.Start("Logo");
         }
 
-        /// <summary>The settings: random seed, saved-data file, system language, network reachability, the scripts' log.</summary>
+        /// <summary>The settings: random seed, saved-data file, system language, network reachability, the scripts' log, the proxy that leads the game's requests to a server on this machine.</summary>
         public static void Setting(string name, string value)
         {
             switch (name)
@@ -56,6 +56,7 @@ namespace Start
                     Application.internetReachability = value == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                     break;
                 case "log": Host.EchoLogs = value == "on"; break;
+                case "proxy": System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy(value); break;
                 default: throw new ArgumentException("unknown setting " + name);
             }
         }
@@ -74,6 +75,7 @@ namespace Start
                 case "key": Input.Key(KeyCode.Escape); Host.Step(Frame); break;
                 case "click": Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null); Host.Step(Frame); break;
                 case "push": Push(w[1], w[2]); Host.Step(Frame); break;
+                case "type": Type(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : ""); Host.Step(Frame); break;
                 case "show": Console.Write(Show()); break;
                 case "quit": return false;
                 default: Setting(w[0], w.Length > 1 ? w[1] : ""); break;
@@ -107,6 +109,14 @@ namespace Start
             if (type == typeof(int)) return int.Parse(arg);
             if (type == typeof(float)) return F(arg);
             return arg;
+        }
+
+        /// <summary>Types into the input field at PATH: what NGUI's UIInput puts in its label.</summary>
+        public static void Type(string path, string text)
+        {
+            GameObject go = GameObject.Find(path);
+            go.GetComponent<UIInput>().value = text;
+            go.GetComponent<UILabel>().text = text;
         }
 
         /// <summary>Opens a push notification whose data holds KEY = VALUE (Coin, Gem or Hero).</summary>

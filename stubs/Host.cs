@@ -288,7 +288,7 @@ namespace UnityEngine
                 if (c.done || c.owner.destroyed) continue;
                 object w = c.waitFor;
                 bool ready = w is float ? Time.time + 1e-5f >= (float)w
-                    : w is WWW ? ((WWW)w).isDone
+                    : w is WWW ? ((WWW)w).Wait()
                     : w is AsyncOperation ? ((AsyncOperation)w).isDone
                     : w is Coroutine ? ((Coroutine)w).done
                     : true;

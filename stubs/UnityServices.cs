@@ -329,10 +329,9 @@ namespace UnityEngine
         public void AddField(string key, int value) { AddField(key, value.ToString()); }
     }
 
-    /// <summary>A real HTTP request through HttpClient, so the machine's proxy settings apply.</summary>
+    /// <summary>A real HTTP request through HttpClient, so the proxy settings (http_proxy, HttpClient.DefaultProxy) apply.</summary>
     public class WWW : IDisposable
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<HttpResponseMessage> task;
         byte[] body;
         string err;
@@ -345,6 +344,7 @@ namespace UnityEngine
             this.url = url;
             try
             {
+                var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
                 task = form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields));
             }
             catch (Exception e) { err = e.Message; finished = true; }
@@ -365,7 +365,7 @@ namespace UnityEngine
             }
         }
         /// <summary>Blocks until the answer is in (for the host and its tests).</summary>
-        public void Wait() { try { task?.Wait(); } catch (Exception) { } bool _ = isDone; }
+        public bool Wait() { try { task?.Wait(); } catch (Exception) { } return isDone; }
         public float progress { get { return isDone ? 1f : 0.5f; } }
         public string error { get { return isDone ? err : null; } }
         public byte[] bytes { get { return isDone && body != null ? body : new byte[0]; } }
