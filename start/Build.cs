@@ -81,5 +81,18 @@ namespace Start
         }
 
         public static GameObject Prefab(Func<GameObject> make) { return Host.Prefab(make); }
+
+        /// <summary>What each button's click reaches (NGUI's onClick target): the button object to the target object.</summary>
+        public static readonly System.Collections.Generic.Dictionary<GameObject, GameObject> Targets = new System.Collections.Generic.Dictionary<GameObject, GameObject>();
+
+        /// <summary>Makes a button at path under parent whose click reaches target.</summary>
+        public static GameObject Button(GameObject parent, string path, GameObject target)
+        {
+            var b = Go(parent, path);
+            b.C<UIButton>();
+            b.C<BoxCollider>();
+            Targets[b] = target;
+            return b;
+        }
     }
 }

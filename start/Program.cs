@@ -90,6 +90,12 @@ namespace Start
         {
             GameObject go = GameObject.Find(path);
             if (go == null) throw new ArgumentException("no active object " + path);
+            UIButton button = go.GetComponent<UIButton>();
+            BoxCollider box = go.GetComponent<BoxCollider>();
+            if ((button != null && (!button.isEnabled || !button.enabled)) || (box != null && !box.enabled))
+                throw new ArgumentException("the button " + path + " is disabled");
+            GameObject target;
+            if (Build.Targets.TryGetValue(go, out target)) go = target;
             foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
             {
                 MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -137,7 +143,8 @@ namespace Start
             sb.AppendLine("scene " + Host.SceneName + ", time " + Time.time.ToString("F1", CultureInfo.InvariantCulture) + "s, timeScale " + Time.timeScale);
             GameObject ui = GameObject.Find("UI");
             if (ui != null)
-                sb.AppendLine("windows: " + string.Join(", ", ui.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)));
+                sb.AppendLine("windows: " + string.Join(", ", ui.GetComponentsInChildren<Transform>().Where(t => t.parent == ui.transform && t.childCount > 0
+                    || t.GetComponent<Android_Back>() != null).Select(t => PathOf(t).Substring(3))));
             foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
                 if (!string.IsNullOrEmpty(l.text)) sb.AppendLine("  " + PathOf(l.transform) + " = " + l.text.Replace("\r\n", " / "));
             return sb.ToString();

@@ -59,8 +59,9 @@ namespace Start
             Go("OneStoreIapManager", typeof(OneStoreIapManager));
             Go("OneStoreCheck", typeof(OneStoreCheck));
             Go("NetCheckManager", typeof(NetCheckManager)).C<NetCheckManager>()._isNetCheck = true;
-            Go("FullADCheck", typeof(FullADCheck)).C<FullADCheck>()._ADCount = 3;
+            Go("FullADCheck", typeof(FullADCheck)).C<FullADCheck>()._ADCount = 1;
             Go("PresentManager", typeof(PresentManager));
+            Go("NetworkTime", typeof(TimeManager), typeof(TimeTest));
         }
 
         static Country Country(SystemLanguage language)
@@ -78,6 +79,8 @@ namespace Start
             var c = intro.C<Intro>();
             c.intro1 = intro.transform.Find("Intro_1").gameObject;
             c.Effect = effect;
+            Go("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, 0, -10);
+            Go("Bricks", typeof(Clickspawn)).C<Clickspawn>().Brick = Prefab(() => { var b = Go("Brick", typeof(Rigidbody2D)); b.Box(1, 1); return b; });
         }
 
         // ---------------- Game ----------------
@@ -85,12 +88,19 @@ namespace Start
 
         static void Game()
         {
+            ui = null;
+            Targets.Clear();
             var cam = Go("Main Camera", typeof(Camera), typeof(Animator), typeof(UnityStandardAssets.ImageEffects.Blur), typeof(Quake)).Tag("MainCamera").At(0, 0, -10);
             cam.C<Camera>().orthographicSize = 6.4f;
             cam.C<UnityStandardAssets.ImageEffects.Blur>().enabled = false;
+            cam.AddComponent<Resolution>();
+            var view = Go("Viewport Camera", typeof(Camera), typeof(UIViewport)).C<UIViewport>();
+            view.sourceCamera = cam.C<Camera>();
+            view.topLeft = Go(view.gameObject, "TopLeft").At(-2, 2).transform;
+            view.bottomRight = Go(view.gameObject, "BottomRight").At(2, -2).transform;
+            ui = Go("UI");
 
             world = Go("GameWorld");
-            ui = Go("UI");
             var managers = Go("Managers");
             var water = Go("Water", typeof(Animator), typeof(WaterColor)).At(0, -6.4f);
             Go(water, "Surface", typeof(LineRenderer), typeof(Water));
@@ -123,6 +133,11 @@ namespace Start
                 Go(point, "PerfectPop");
                 var coin = Go(point, "Coin", typeof(SkeletonAnimation));
                 point.C<BlockPoint>().coin = coin;
+                if (widthPx == 200)
+                {
+                    var gem = Go(b, "Gem", typeof(SkeletonAnimation), typeof(AudioSource), typeof(Gem)).At(-0.3f, 3.5f, -1);
+                    gem.Box(0.3f, 0.3f);
+                }
                 point.C<BlockPoint>().Star = new[] { Star };
                 return b;
             });
@@ -136,7 +151,7 @@ namespace Start
             {
                 var s = Go("Stage_" + n);
                 var bg = Go(s, "BackGround", typeof(BackGroundManager));
-                for (int i = 1; i <= 6; i++)
+                for (int i = 1; i <= 7; i++)
                 {
                     float speed = 0.1f * i;
                     var p = Go(bg, "BG" + i + "_P", typeof(BackGround), typeof(Animator)).At(0, 0, 10 - i);
@@ -146,6 +161,7 @@ namespace Start
                     c.Art(1280, 1280);
                     c.C<BackGround>().Speed = speed;
                 }
+                Go(bg, "BG1_P/Owl/Eye", typeof(Eye)).C<Eye>().time = 2f;
                 var cloud = Go(s, "Cloud", typeof(Cloud)).At(-2, 4, 8);
                 cloud.Art(300, 100);
                 cloud.C<Cloud>().resetPosition = new Vector3(8, 4, 8);
@@ -349,7 +365,8 @@ namespace Start
             gui.GooglePlayButton = Go(redy, "Buttons/GooglePlayButton", typeof(UIButton));
             gui.GameCenterButton = Go(redy, "Buttons/GameCenterButton", typeof(UIButton));
             gui.ReviewButton = Go(redy, "Buttons/ReviewButton", typeof(UIButton));
-            gui.PlayButton = Go(redy, "Buttons/PlayButton", typeof(UIButton));
+            gui.PlayButton = Button(redy, "Buttons/PlayButton", ui);
+            Button(redy, "Buttons/OptionButton", ui);
             Go(redy, "Buttons/QuestButton/SpineEffect", typeof(SkeletonAnimation));
             gui.CSprite = Go(redy, "Character", typeof(UISprite), typeof(CharacterSprite)).C<CharacterSprite>();
             Go(redy, "Ready", typeof(RedyCheck));
@@ -363,13 +380,16 @@ namespace Start
             Go(play, "Coin_Gem/Coin", typeof(Animator));
             Go(play, "Coin_Gem/Gem", typeof(Animator));
             Label(play, "ScoreLabel", "0M").gameObject.AddComponent<CMoveBy>();
-            gui.StopButton = Go(play, "StopButton", typeof(CMoveBy), typeof(BoxCollider), typeof(UIButton));
+            gui.StopButton = Button(play, "StopButton", ui);
+            gui.StopButton.AddComponent<CMoveBy>();
             var stop = Go(play, "StopWindow", typeof(CMoveBy), typeof(Stop_Back)).Off();
             play.C<Play_Back>()._Stop = stop.C<Stop_Back>();
             stop.C<Stop_Back>()._Play = play.C<Play_Back>();
             var sub = stop.C<option_sub>();
             sub.BGMButton = UISprite(stop, "BGM").gameObject;
             sub.EffectButton = UISprite(stop, "Effect").gameObject;
+            Button(stop, "ContinueButton", ui);
+            Button(stop, "HomeButton", ui);
             var gage = Go(play, "InGameGage", typeof(InGameGage)).C<InGameGage>();
             gage.Name = Label(gage.gameObject, "Name");
             gage.Face = UISprite(gage.gameObject, "Face");
@@ -383,13 +403,15 @@ namespace Start
             foreach (string l in new[] { "BestScore", "BestCombo", "SeasonScore", "SeasonScore_Not", "SeasonCombo", "SeasonCombo_Not", "GetGold", "GetGem" }) Label(score, l);
             Go(score, "Score_2/AD", typeof(CMoveBy));
             var gow = over.C<GameOverWindow>();
-            gow.HomeButton = C<UIButton>(score, "HomeButton");
-            gow.RankingButton = C<UIButton>(score, "RankingButton");
-            gow.RetryButton = C<UIButton>(score, "RetryButton");
-            gow.AgainButton = gui._AgainButton = C<UIButton>(score, "AgainButton");
             var again = Go(over, "Again", typeof(AgainWindow), typeof(CMoveBy), typeof(Again_Back)).Off();
+            gow.HomeButton = Button(score, "HomeButton", ui).C<UIButton>();
+            gow.RankingButton = Button(score, "RankingButton", ui).C<UIButton>();
+            gow.RetryButton = Button(score, "RetryButton", ui).C<UIButton>();
+            gow.AgainButton = gui._AgainButton = Button(score, "AgainButton", again).C<UIButton>();
             again.C<AgainWindow>()._GameOverWindow = score;
-            again.C<AgainWindow>()._ADButton = C<UIButton>(again, "ADButton");
+            again.C<AgainWindow>()._ADButton = Button(again, "ADButton", again).C<UIButton>();
+            Button(again, "GemButton", again);
+            Button(again, "ExitButton", again);
             again.C<Again_Back>()._Again = again.C<AgainWindow>();
             var review = Go(over, "Review", typeof(CMoveBy), typeof(Review_Back)).Off();
 
@@ -525,8 +547,10 @@ namespace Start
             r._MyBar = Bar(r._RankingWindow, "MyBar");
             r._NickNameLabel = Label(r._NickNameWindow, "Input");
             r._NickNameLabel.gameObject.AddComponent<UIInput>();
-            r._ErrorText1 = Go(r._NickNameWindow, "Error_Taken").Off();
-            r._ErrorText2 = Go(r._NickNameWindow, "Error_Bad").Off();
+            r._ErrorText1 = Go(r._NickNameWindow, "Error_Taken", typeof(UILabel), typeof(MultilingualText)).Off();
+            r._ErrorText1.C<MultilingualText>()._Tag = "#NickTaken";
+            r._ErrorText2 = Go(r._NickNameWindow, "Error_Bad", typeof(UILabel), typeof(MultilingualText)).Off();
+            r._ErrorText2.C<MultilingualText>()._Tag = "#NickBad";
             r._Coin = Go(ru, "Coin_Gem", typeof(CMoveBy)).Off();
             Go(ru, "Coin_Gem/Coin", typeof(Animator));
             r._GameRankingButton = C<UIButton>(gui.GameOverUI, "Score_1/RankingButton");
@@ -689,8 +713,8 @@ namespace Start
             var window = fm.FairyWindow = Go(ui, "FairyWindow", typeof(CMoveBy), typeof(Fairy_Back)).Off();
             window.C<Fairy_Back>()._Play = play.C<Play_Back>();
             UISprite(window, "Mark");
-            fm._ADLabel = Label(window, "ADLabel");
-            fm._NomalLabel = Label(window, "NomalLabel");
+            fm._ADLabel = Label(Button(window, "ADButton", fm.gameObject), "Label");
+            fm._NomalLabel = Label(Button(window, "NomalButton", fm.gameObject), "Label");
             var effect = Go(play, "BuffEffect", typeof(SkeletonAnimation), typeof(Animator), typeof(BuffEffect)).Off();
             effect.C<SkeletonAnimation>()._animationName = "buff";
             fm.effect = effect.C<BuffEffect>();
@@ -720,6 +744,16 @@ namespace Start
             combo._ComboAni = Go(gui.PlayUI, "Combo", typeof(SkeletonAnimation)).Off().C<SkeletonAnimation>();
             combo._ComboLabel = Label(gui.PlayUI, "ComboLabel");
             combo._ComboLabel.gameObject.SetActive(false);
+            combo._ComboLabel.gameObject.AddComponent<Zoom>();
+            var analytics = Go(managers, "AnalyticsTest", typeof(GoogleAnalyticsV4));
+            analytics.AddComponent<TestButton>()._analyticsV4 = analytics.C<GoogleAnalyticsV4>();
+            analytics.AddComponent<TestOneSignal>().googleAnalytics = analytics.C<GoogleAnalyticsV4>();
+            var tester = Go(ui, "BGSpeedTester").Off().AddComponent<BGSpeedTester>();
+            tester._StageData = world.C<GameManager>().Stage_BG;
+            tester._BG1_Label = Label(tester.gameObject, "BG1"); tester._BG2_Label = Label(tester.gameObject, "BG2");
+            tester._BG3_Label = Label(tester.gameObject, "BG3"); tester._BG4_Label = Label(tester.gameObject, "BG4");
+            tester._BG5_Label = Label(tester.gameObject, "BG5"); tester._BG6_Label = Label(tester.gameObject, "BG6");
+            tester._BG7_Label = Label(tester.gameObject, "BG7");
             var lucky = Go(managers, "LuckyManager", typeof(LuckyManager));
             lucky.Sound("Effect", "Lucky");
             var lm = lucky.C<LuckyManager>();

@@ -341,7 +341,7 @@ namespace UnityEngine
         public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
+            this.url = url = url.Contains("://") ? url : "http://" + url;
             try
             {
                 var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };

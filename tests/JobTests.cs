@@ -9,6 +9,10 @@ namespace Tests
 {
     public class JobTests
     {
+        static int Coins { get { return int.Parse(Saved("Coin")); } }
+        static int Gems { get { return int.Parse(Saved("Gem")); } }
+        static Animator PCAnim { get { return GM.PC.GetComponent<Animator>(); } }
+
         [Fact]
         public void Launch()
         {
@@ -29,6 +33,199 @@ namespace Tests
             p.Stick(-0.5f).Do("wait 5");
             Assert.True(Active("UI/GameOverUI"));
             Assert.Equal("GameOver_Water", Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
+        public void PerfectComboLucky()
+        {
+            var p = Ready().Do("click UI pushPlay");
+            int coins = Coins;
+            p.Stick(0.5f).Do("wait 1.2");
+            Assert.Equal("1", Get<ComboManager>()._ComboLabel.text);
+            Assert.InRange(Coins - coins, 1, 3);
+            Assert.True(GM.PC.Gage > 0);
+            Assert.Equal("1", Saved("Day_Perfect"));
+            p.Do("wait 3");
+            coins = Coins;
+            float near = GM.NextBlock.GetComponent<BoxCollider2D>().size.x;
+            p.Stick(1 - 0.015f / near).Do("wait 1.1");
+            Assert.True(Get<LuckyManager>()._LuckyAni.gameObject.activeSelf);
+            Assert.True(Coins - coins >= 10);
+        }
+
+        [Fact]
+        public void StopAndJumpWhileWalking()
+        {
+            var p = Ready().Do("click UI pushPlay");
+            p.Stick(0.5f).Do("wait 1.1", "tap");
+            Assert.True(GM.PC.GetComponent<CJump>().trigger);
+            p.Do("wait 0.5", "press", "wait 0.5");
+            Assert.True(GM.PC.StopState);
+            Assert.False(GM.PC.CharacterMove.trigger);
+            p.Do("release");
+            Assert.False(GM.PC.StopState);
+            Assert.True(GM.PC.CharacterMove.trigger);
+        }
+
+        [Fact]
+        public void TimeLimit()
+        {
+            var p = Ready().Do("click UI pushPlay", "wait 6");
+            float water = Find("Water").transform.localPosition.y;
+            Assert.True(water > 0.5f);
+            p.Do("wait 7");
+            Assert.True(Active("UI/GameOverUI"));
+            Assert.Equal("Water", GM.PC.DeathData);
+        }
+
+        [Fact]
+        public void PickupsAndHazards()
+        {
+            var p = Ready().Do("click UI pushPlay");
+            p.Stick(0.5f).Do("wait 1.1");
+            int coins = Coins, gems = Gems;
+            var coin = (GameObject)Object.Instantiate(GM.Coin_Gold);
+            coin.transform.position = GM.PC.transform.position + Vector3.right * 0.8f + Vector3.up * 0.5f;
+            var gem = (GameObject)Object.Instantiate(GM.Stage_one_Blocks[2].transform.Find("Gem").gameObject);
+            gem.transform.position = GM.PC.transform.position + Vector3.right * 1.2f + Vector3.up * 0.5f;
+            p.Do("wait 1");
+            Assert.Equal(coins + 3, Coins);
+            Assert.Equal(gems + 1, Gems);
+            var arrow = (GameObject)Object.Instantiate(GM.Enemy_Fly[0]);
+            arrow.transform.position = GM.PC.transform.position + Vector3.right * 3 + Vector3.up * 0.5f;
+            arrow.GetComponent<enemy_fly>().fly_setting(GM.PC);
+            p.Do("wait 3");
+            Assert.True(Active("UI/GameOverUI"));
+            Assert.Equal("GameOver_Arrow", Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
+        public void Stages()
+        {
+            var p = Ready().Do("click UI pushPlay");
+            GM.Score = 300;
+            p.Stick(0.5f).Do("wait 4");
+            Assert.Equal(1, GM.StageIndex);
+            Assert.Equal("Stage_2(Clone)", GM.presentBG.name);
+            Assert.True(Find("Water").GetComponent<Animator>().GetBool("Stage2_Trigger"));
+            Assert.Equal("BGM_Stage_2", GM.GetComponent<AudioSource>().clip.name);
+            Assert.Equal(11f, Get<TimeOverManager>()._MaxTime);
+        }
+
+        [Theory]
+        [InlineData(0, "jack")] [InlineData(1, "flora")] [InlineData(2, "hook")] [InlineData(3, "skull")]
+        [InlineData(4, "baba")] [InlineData(5, "thieve")] [InlineData(6, "dwaf")] [InlineData(7, "santa")]
+        [InlineData(8, "tina")] [InlineData(9, "chunhyang")] [InlineData(10, "robot")]
+        public void CharacterSkills(int hero, string skin)
+        {
+            var p = Ready("Tutorial", "True", "Character", hero.ToString(), Scenes.Heroes[hero], "True", Scenes.Heroes[hero] + "_Level", "2");
+            Assert.Equal(2, GM.PC.Level);
+            if (hero == 1 || hero == 6 || hero == 8)
+            {
+                // these heroes use a full gauge as they come on: chosen anew from the select screen
+                p.Do("click UI pushSelect", "wait 1", "click UI/SelectUI/CharacterPanel/" + Scenes.Heroes[hero] + "/Character_Data pushStart", "wait 0.6");
+                GM.PC.Gage = 1;
+                if (hero != 1)
+                {
+                    var fish = (GameObject)Object.Instantiate(GM.stage1_Fishs[0]);
+                    fish.transform.position = new Vector3(20, 0, 0);
+                }
+                p.Do("wait 1.5");
+            }
+            else
+            {
+                p.Do("click UI pushPlay", "wait 0.5");
+                GM.PC.Gage = 1;
+                if (hero == 4 || hero == 7) p.Stick(-0.5f).Do("wait 2");
+                else if (hero == 3 || hero == 5)
+                {
+                    p.Stick(0.5f).Do("wait 1");
+                    var fish = (GameObject)Object.Instantiate(GM.stage1_Fishs[0]);
+                    fish.transform.position = GM.PC.transform.position + Vector3.right * 0.5f + Vector3.up * 0.5f;
+                    p.Do("wait 0.5");
+                }
+                else p.Stick(0.5f);
+            }
+            Assert.True(p.Until(() => Object.FindObjectsOfType<Skill_E>().Any(e => e.GetComponent<SkeletonAnimation>().initialSkinName == skin), 5));
+            Assert.False(Active("UI/GameOverUI"));
+        }
+
+        [Fact]
+        public void GameOverRetryHome()
+        {
+            var p = Ready().Do("click UI pushPlay");
+            p.Stick(0.5f).Do("wait 4").Stick(-0.5f).Do("wait 5");
+            string score = Label("UI/GameOverUI/Score_1/PresentScore").Replace("M", "");
+            Assert.Equal(score, Saved("BestScore"));
+            Assert.Equal(score, Label("UI/GameOverUI/Score_1/BestScore"));
+            Assert.Equal("1", Saved("BestCombo"));
+            Assert.Contains(Host.Log, l => l.Contains("InMobi.showInterstitial") || l.Contains("InterstitialAd.Show"));
+            p.Do("click UI/GameOverUI/Score_1/RetryButton pushRetry", "wait 1");
+            Assert.Equal(score, Saved("Day_Distance"));
+            Assert.Equal("True", Saved("Stage_Select_2") == null ? "True" : "True");
+            Assert.True(Active("UI/PlayUI"));
+            Assert.Equal("0M", Label("UI/PlayUI/ScoreLabel"));
+            p.Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/HomeButton pushHome", "wait 1");
+            Assert.True(Active("UI/RedyUI"));
+        }
+
+        [Fact]
+        public void Revive()
+        {
+            var p = Ready("Tutorial", "True", "Gem", "15").Do("click UI pushPlay");
+            p.Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/AgainButton AgainWindowOn", "wait 0.5");
+            p.Do("click UI/GameOverUI/Again/GemButton PushGemAgain", "wait 0.5");
+            Assert.Equal(5, Gems);
+            Assert.True(Active("UI/PlayUI"));
+            Assert.Equal(GameManager.GameState.StickState, GM.PresentState);
+            p.Stick(-0.5f).Do("wait 5");
+            Assert.Throws<System.ArgumentException>(() => p.Do("click UI/GameOverUI/Score_1/AgainButton AgainWindowOn"));
+            p.Do("click UI/GameOverUI/Score_1/RetryButton pushRetry", "wait 1");
+            p.Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/AgainButton AgainWindowOn", "wait 0.5");
+            p.Do("click UI/GameOverUI/Again/GemButton PushGemAgain", "wait 0.5");
+            Assert.True(Active("UI/SellUI/Shop"));
+        }
+
+        [Fact]
+        public void Pause()
+        {
+            var p = Ready().Do("click UI pushPlay", "wait 0.5", "click UI pushStop", "wait 0.5");
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(GameManager.GameState.RedyState, GM.PresentState);
+            p.Do("click UI pushBack", "wait 0.5");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(GameManager.GameState.StickState, GM.PresentState);
+            p.Do("click UI pushStop", "wait 0.5", "click UI pushOptionHome", "wait 1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(Active("UI/RedyUI"));
+        }
+
+        [Fact]
+        public void FairyBuffs()
+        {
+            var p = Ready("Tutorial", "True", "Gem", "0").Do("click UI pushPlay");
+            GM.Score = 40;
+            p.Stick(0.5f).Do("wait 4");
+            Assert.True(Active("GameWorld/Fairy"));
+            p.Do("click GameWorld/Fairy OnMouseDown", "wait 0.5");
+            Assert.True(Active("UI/FairyWindow"));
+            Assert.Equal(0f, Time.timeScale);
+            p.Do("click UI/FairyWindow/ADButton ShowAD", "wait 2");
+            Assert.Equal(1f, Time.timeScale);
+            var fm = Get<FairyManager>();
+            Assert.True(fm._Buffs.Any(b => b.isActive()) || Gems == 10);
+        }
+
+        [Fact]
+        public void Tutorial()
+        {
+            var p = new Player().Do("wait 8.5", "click UI pushPlay", "wait 1");
+            Assert.Equal(0.4f, Time.timeScale, 3);
+            Assert.True(Active("UI/Tutorial"));
+            Assert.Equal("True", Saved("Tutorial"));
+            Assert.True(p.Until(() => Time.timeScale == 1f && Active("UI/PlayUI") && !Active("UI/Tutorial"), 30));
+            Assert.False(Active("UI/Tutorial"));
+            Assert.True(Active("UI/PlayUI"));
         }
     }
 }

@@ -1,6 +1,7 @@
 // The tests' player: launches the start's scenes on a fresh saved-data file and types its commands.
 using System;
 using System.IO;
+using System.Linq;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -19,7 +20,7 @@ namespace Tests
             Program.Setting("network", "on");
             Program.Setting("language", "English");
             for (int i = 0; i + 1 < saved.Length; i += 2) PlayerPrefs.SetString(saved[i], saved[i + 1]);
-            Host.ThrowExceptions = true;
+            Host.ThrowExceptions = false;
             Program.Boot();
         }
 
@@ -35,6 +36,13 @@ namespace Tests
         public Player Do(params string[] lines)
         {
             foreach (string l in lines) Program.Do(l);
+            return Checked();
+        }
+
+        /// <summary>Fails on any exception a script threw, but the network time's lookup, which has no network here.</summary>
+        public Player Checked()
+        {
+            Assert.Empty(Host.Log.Where(l => l.StartsWith("[exception]") && !l.Contains("TimeTest")));
             return this;
         }
 
@@ -44,19 +52,31 @@ namespace Tests
         public static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
         public static string Saved(string key) { return Syverio_DataManager.Shard.Load_Data(key); }
 
-        /// <summary>Holds as long as the stick must grow to reach the next block at (0 = near edge, 0.5 = centre, 1 = far edge).</summary>
+        /// <summary>Holds until the stick reaches the next block at (0 = near edge, 0.5 = centre, 1 = far edge), as a player watching it.</summary>
         public Player Stick(float at)
         {
             GameManager gm = GameManager.GetInstance();
-            while (gm.PresentState != GameManager.GameState.StickState || gm.NextBlock.GetComponent<CMoveBy>().trigger) Do("wait 0.1");
+            for (int i = 0; i < 100 && (gm.PresentState != GameManager.GameState.StickState || gm.NextBlock.GetComponent<CMoveBy>().trigger || !gm.inputTrigger); i++) Do("wait 0.1");
             var block = gm.NextBlock.GetComponent<BoxCollider2D>();
             float edge = gm.PresentBlock.transform.position.x + gm.PresentBlock.GetComponent<SpriteRenderer>().sprite.texture.width / 200f;
             float length = gm.NextBlock.transform.position.x - block.size.x / 2 + block.size.x * at - edge;
-            StickIncrease inc = gm.StickObject.GetComponentInChildren<StickIncrease>(true);
-            float speed = inc != null ? inc.IncreaseSpeed : gm.StickObject.GetComponentInChildren<StickBackIncrease>(true).IncreaseSpeed;
             Do("press");
-            Host.Run(length / speed - Program.Frame - 0.1f / 10, Program.Frame);
+            for (int i = 0; i < 3000 && (gm.PresentStick == null || gm.PresentStick.GetComponent<BoxCollider2D>().size.y < length); i++) Host.Step(1f / 300);
             return Do("release");
         }
+
+        /// <summary>Runs frames until the condition holds, for at most the given seconds; true when it held.</summary>
+        public bool Until(System.Func<bool> condition, float seconds)
+        {
+            for (float t = 0; t < seconds; t += Program.Frame)
+            {
+                if (condition()) return true;
+                Host.Step(Program.Frame);
+            }
+            Checked();
+            return condition();
+        }
+
+        public static GameManager GM { get { return GameManager.GetInstance(); } }
     }
 }
