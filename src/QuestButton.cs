@@ -90,6 +90,6 @@ public class QuestButton : MonoBehaviour
 		QuestWindow.SetActive(false);
 		
 		Debug.Log (transform.parent.name);
-		transform.parent.gameObject.SetActive(true);
+		transform.parent.parent.gameObject.SetActive(true);
 	}
 }

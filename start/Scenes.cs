@@ -362,7 +362,7 @@ namespace Start
 
             // ready screen
             var redy = gui.RedyUI = Go(ui, "RedyUI", typeof(Title_Back)).Tag("Tile_Back");
-            gui.GooglePlayButton = Go(redy, "Buttons/GooglePlayButton", typeof(UIButton));
+            gui.GooglePlayButton = Button(redy, "Buttons/GooglePlayButton", ui);
             gui.GameCenterButton = Go(redy, "Buttons/GameCenterButton", typeof(UIButton));
             gui.ReviewButton = Go(redy, "Buttons/ReviewButton", typeof(UIButton));
             gui.PlayButton = Button(redy, "Buttons/PlayButton", ui);
@@ -425,10 +425,13 @@ namespace Start
 
             var present = gui.PresentUI = Go(ui, "PresentUI", typeof(PresentWindow)).Off();
             Go(present, "Present", typeof(CMoveBy));
+            Button(present, "Present/OKButton", ui);
             present.C<PresentWindow>().gold_Label = Label(present, "Present/Gold");
             present.C<PresentWindow>().gem_Label = Label(present, "Present/Gem");
 
             var exit = Go(ui, "ExitWindow", typeof(ExitWindow), typeof(Exit_Back)).Off();
+            Button(exit, "OKButton", exit);
+            Button(exit, "CancelButton", exit);
             exit.C<Exit_Back>()._Exit = exit.C<ExitWindow>();
             redy.C<Title_Back>()._Exit = exit.C<ExitWindow>();
             Go("testHandler", typeof(MyTnkHandler));
@@ -462,6 +465,7 @@ namespace Start
         static void BuildSelect(GUIManager gui)
         {
             var select = gui.SelectUI = Go(ui, "SelectUI", typeof(Select_Back)).Off();
+            Button(gui.RedyUI, "Buttons/SelectButton", ui);
             Go(select, "SelectBackButton", typeof(CMoveBy), typeof(BoxCollider));
             Go(select, "Coin_Gem", typeof(CMoveBy));
             Go(select, "Coin_Gem/Coin", typeof(Animator));
@@ -479,7 +483,10 @@ namespace Start
                 var data = Go(hero, "Character_Data");
                 Go(data, "SkillPanel/Level");
                 UISprite(data, "SkillPanel/Level/Gage");
-                Go(data, "SkillPanel/UpButton", typeof(UIButton));
+                Button(data, "SkillPanel/UpButton", data);
+                Button(data, "StartButton", data);
+                Button(data, "SellButton/SellButton_Gold", data);
+                Button(data, "SellButton/SellButton_Gem", data);
                 Label(data, "SkillPanel/UpButton/UpCoin");
                 Go(data, "SellButton");
                 Label(data, "SellButton/SellButton_Gold/SellCoin", HeroGold[i] + "G");
@@ -501,17 +508,19 @@ namespace Start
         {
             var ou = gui.OptionUI = Go(ui, "OptionUI").Off();
             var opt = Go(ou, "Option", typeof(CMoveBy), typeof(Setting_Back));
-            Go(opt, "BGMButton", typeof(UIButton));
-            Go(opt, "EffectButton", typeof(UIButton));
+            var lw = Go(ou, "LanguageWindow", typeof(CMoveBy), typeof(Languge_Back)).Off();
+            Button(opt, "BGMButton", opt);
+            Button(opt, "EffectButton", opt);
             var o = opt.AddComponent<option>();
             o.BGMButton = UISprite(opt, "BGMButton/BGM").gameObject;
             o.EffectButton = UISprite(opt, "EffectButton/Effect").gameObject;
-            o.LanguageButton = Go(opt, "LanguageButton", typeof(UIButton));
-            o.ExitButton = Go(opt, "ExitButton", typeof(UIButton));
-            var lw = Go(ou, "LanguageWindow", typeof(CMoveBy), typeof(Languge_Back)).Off();
+            o.LanguageButton = Button(opt, "LanguageButton", lw);
+            o.ExitButton = Button(opt, "ExitButton", ui);
+            Button(opt, "ReviewButton", opt);
             var w = lw.AddComponent<LanguageWindow>();
             w.OptionWindow = o;
-            w.LanguageImages = new[] { "English", "Korean" }.Select(n => { Go(lw, n, typeof(UIButton)); return UISprite(lw, n + "/" + n); }).ToArray();
+            w.LanguageImages = new[] { "English", "Korean" }.Select(n => { Button(lw, n, lw); return UISprite(lw, n + "/" + n); }).ToArray();
+            Button(lw, "ExitButton", lw);
             lw.C<Languge_Back>()._Language = w;
             lw.C<Languge_Back>()._Setting = opt.C<Setting_Back>();
             Label(opt, "Title").gameObject.AddComponent<MultilingualText>()._Tag = "#Option";
@@ -595,7 +604,7 @@ namespace Start
             shop.C<Sell_Back>()._Sell = sw;
             void Item(string name, ShopInfo.Money money, int count, int price)
             {
-                var info = Go(shop, name, typeof(UIButton), typeof(ShopInfo)).C<ShopInfo>();
+                var info = Go(shop, name, typeof(UIButton), typeof(BoxCollider), typeof(ShopInfo)).C<ShopInfo>();
                 info._Money = money; info._Count = count; info._Price = price;
             }
             Item("Gold_1000", ShopInfo.Money.Gold, 1000, 10);
@@ -606,10 +615,18 @@ namespace Start
             var popup = sw._Popup = Go(su, "Popup", typeof(Popup_Back)).Off();
             popup.C<Popup_Back>()._Window = sw;
             popup.C<Popup_Back>()._Sell = shop.C<Sell_Back>();
+            Button(popup, "OKButton", su);
+            Button(popup, "CancelButton", su);
+            Button(shop, "ExitButton", su);
+            Button(shop, "GoldTab", ui);
+            Button(shop, "GemTab", ui);
+            Button(gui.RedyUI, "Buttons/ShopButton", su);
             sw._Title = Label(popup, "Title");
             sw._Main = Label(popup, "Main");
             Go(su, "Coin_Sell", typeof(CMoveBy)).Off();
             var gemSell = Go(su, "Gem_Sell", typeof(CMoveBy)).Off();
+            Button(gemSell, "ExitButton", ui);
+            Button(Go(su, "Coin_Sell"), "ExitButton", ui);
             int[] gems = { 10, 25, 40, 70, 150 };
             gemSell.AddComponent<Sell>().SaleMark = gems.Select((n, i) =>
             {
@@ -636,12 +653,15 @@ namespace Start
             var button = Go(gui.RedyUI, "Buttons/QuestButton", typeof(QuestButton)).C<QuestButton>();
             button.QuestWindow = window;
             window.C<Quest_Back>()._Sell = button;
+            Button(window, "Present/ExitButton", button.gameObject);
+            Button(window, "Present/DayButton", window);
+            Button(window, "Present/MasterButton", window);
 
             Quest Make(GameObject parent, string name, int count, Quest.QuestData.RewardType type, int value, Quest next = null)
             {
                 var q = Go(parent, name);
                 UISprite(q, "Gage");
-                Go(q, "Button", typeof(UIButton));
+                Button(q, "Button", q);
                 Label(q, "Button/Label");
                 Go(q, "Button/Check").Off();
                 var quest = q.AddComponent<Quest>();
@@ -685,10 +705,13 @@ namespace Start
                 b._Sprite = UISprite(b.gameObject, "Sprite");
                 return b;
             }).ToArray();
-            ss._ExitButton = C<UIButton>(ss._StageWindow, "ExitButton");
+            ss._ExitButton = Button(ss._StageWindow, "ExitButton", su).C<UIButton>();
+            Button(gui.RedyUI, "Buttons/StageButton", su);
             ss._SelectPopup = Go(su, "SelectPopup", typeof(CMoveBy), typeof(StageSelectPopup_Back)).Off();
             ss._SelectPopup.C<StageSelectPopup_Back>()._StageSelect = ss;
             ss._SelectPopup.C<StageSelectPopup_Back>()._Stage = ss._StageWindow.C<StageSelect_Back>();
+            Button(ss._SelectPopup, "OKButton", su);
+            Button(ss._SelectPopup, "CancelButton", su);
             ss._Popup_GemLabel = Label(ss._SelectPopup, "Gold");
             ss._Popup_ExplanationLabel = Label(ss._SelectPopup, "Text");
             ss.Golds = new[] { 1000, 3000, 6000, 10000 };
@@ -782,7 +805,7 @@ namespace Start
             var srb = C<ServerRewardButton>(gui.GameOverUI, "ServerReward");
             srb._RewardLabel = Label(srb.gameObject, "Reward");
             srb._RewardedLabel = Label(srb.gameObject, "Rewarded");
-            srb._Button = C<UIButton>(srb.gameObject, "Button");
+            srb._Button = Button(srb.gameObject, "Button", srb.gameObject).C<UIButton>();
         }
     }
 }

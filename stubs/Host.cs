@@ -35,7 +35,7 @@ namespace UnityEngine
         internal static void Write(string line)
         {
             Log.Add(line);
-            if (Echo && (EchoLogs || !line.StartsWith("[log]"))) Console.WriteLine(line);
+            if (Echo && (EchoLogs || !line.StartsWith("[log]"))) Console.WriteLine(line.StartsWith("[exception]") ? line.Split('\n')[0] : line);
         }
 
         // ---- the start's part ----
