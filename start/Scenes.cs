@@ -563,10 +563,14 @@ namespace Start
             r._Coin = Go(ru, "Coin_Gem", typeof(CMoveBy)).Off();
             Go(ru, "Coin_Gem/Coin", typeof(Animator));
             r._GameRankingButton = C<UIButton>(gui.GameOverUI, "Score_1/RankingButton");
-            r._RankingButton = Go(gui.RedyUI, "Buttons/RankingButton", typeof(UIButton));
-            r._NickNameButton = Go(gui.RedyUI, "Buttons/NickNameButton", typeof(UIButton));
-            r._RewardWindow = Go(r._RankingWindow, "RewardButton");
-            r._Inputs = new[] { Go(r._RankingWindow, "DistanceButton").C<BoxCollider>(), Go(r._RankingWindow, "ComboButton").C<BoxCollider>() };
+            r._RankingButton = Button(gui.RedyUI, "Buttons/RankingButton", ru);
+            r._NickNameButton = Button(gui.RedyUI, "Buttons/NickNameButton", ru);
+            r._RewardWindow = Button(r._RankingWindow, "RewardButton", ru);
+            r._Inputs = new[] { Button(r._RankingWindow, "DistanceButton", ru).C<BoxCollider>(), Button(r._RankingWindow, "ComboButton", ru).C<BoxCollider>(),
+                Button(r._RankingWindow, "SeasonButton", ru).C<BoxCollider>() };
+            Button(r._RankingWindow, "ExitButton", ru);
+            Button(r._NickNameWindow, "OKButton", ru);
+            Button(r._NickNameWindow, "ExitButton", ru);
             r._RankingButtonEffect = Go(r._RankingButton, "Effect");
             var season = r._SeasonDetail_Popup = Go(ru, "SeasonDetail", typeof(CMoveBy), typeof(SeasonReward), typeof(SeasonReward_Back)).Off();
             season.C<SeasonReward>().RewardListGrid = Go(season, "Grid", typeof(UIGrid)).transform;
@@ -588,7 +592,7 @@ namespace Start
             g._Rank = Label(reward, "Rank");
             g._Reward = Label(reward, "Reward");
             g._RewardEffect = Go(reward, "Effect").Off();
-            g._RewardButton = C<UIButton>(reward, "Button");
+            g._RewardButton = Button(reward, "Button", ru).C<UIButton>();
             reward.C<GetReward_Back>()._Ranking = r;
         }
 
