@@ -102,11 +102,12 @@ namespace Start
 
             world = Go("GameWorld");
             var managers = Go("Managers");
-            var water = Go("Water", typeof(Animator), typeof(WaterColor)).At(0, -6.4f);
+            var sea = Go("Sea").At(0, -6.4f);
+            var water = Go(sea, "Water", typeof(Animator), typeof(WaterColor));
             Go(water, "Surface", typeof(LineRenderer), typeof(Water));
             var detector = Go(water, "Surface/Detector", typeof(WaterDetector)).At(0, 0.6f);
             detector.Box(12, 0.2f);
-            Go(water, "WaterPoint", typeof(WaterPoint)).C<WaterPoint>()._Targets = new[] { WaterPointTarget(water, 0), WaterPointTarget(water, 1) };
+            Go(sea, "WaterPoint", typeof(WaterPoint)).C<WaterPoint>()._Targets = new[] { WaterPointTarget(sea, 0), WaterPointTarget(sea, 1) };
 
             BuildWorld(water);
             BuildUI(cam);
@@ -166,7 +167,7 @@ namespace Start
                 cloud.Art(300, 100);
                 cloud.C<Cloud>().resetPosition = new Vector3(8, 4, 8);
                 if (n == 4) Go(s, "Star", typeof(BG4_Star)).C<BG4_Star>()._Speed = 1.0f;
-                if (n == 5) Go(s, "Horse", typeof(SkeletonAnimation), typeof(Horse));
+                if (n == 5) Go(s, "Horse", typeof(SkeletonAnimation), typeof(Horse)).C<SkeletonAnimation>()._animationName = "1";
                 return s;
             });
         }
@@ -187,7 +188,8 @@ namespace Start
             string name = Heroes[i];
             return Prefab(() =>
             {
-                var h = Go(name, typeof(Animator), typeof(CMoveTo), typeof(CJump), typeof(CMoveBy), typeof(CDeath)).Tag("Player").At(0, 2.27f, -1);
+                var h = Go(name, typeof(Animator), typeof(CMoveTo), typeof(CJump), typeof(CMoveBy), typeof(CDeath), typeof(Rigidbody2D)).Tag("Player").At(0, 2.27f, -1);
+                h.C<Rigidbody2D>().isKinematic = true;
                 h.Sound("Effect", "Jump", "Die", "Water_Down");
                 h.Box(0.6f, 1.0f, 0, 0.5f);
                 h.C<CMoveTo>().speed = 4f;
@@ -771,7 +773,7 @@ namespace Start
             combo._ComboAni = Go(gui.PlayUI, "Combo", typeof(SkeletonAnimation)).Off().C<SkeletonAnimation>();
             combo._ComboLabel = Label(gui.PlayUI, "ComboLabel");
             combo._ComboLabel.gameObject.SetActive(false);
-            combo._ComboLabel.gameObject.AddComponent<Zoom>();
+            Go(gui.RedyUI, "Title", typeof(UISprite), typeof(Zoom));
             var analytics = Go(managers, "AnalyticsTest", typeof(GoogleAnalyticsV4));
             analytics.AddComponent<TestButton>()._analyticsV4 = analytics.C<GoogleAnalyticsV4>();
             analytics.AddComponent<TestOneSignal>().googleAnalytics = analytics.C<GoogleAnalyticsV4>();
@@ -795,8 +797,8 @@ namespace Start
             breaks.Sound("Effect", "Break");
             breaks.AddComponent<StickBreakSound>();
             Go(managers, "FacebookFriendPhotoCall", typeof(FacebookFriendPhotoCall));
-            var rank = Go(gui.GameOverUI, "FriendRank/Rank", typeof(Rank)).C<Rank>();
-            rank.ExitButton = C<UIButton>(gui.GameOverUI, "FriendRank/Exit");
+            var rank = Go(ui, "FriendRank/Rank", typeof(Rank)).C<Rank>();
+            rank.ExitButton = C<UIButton>(ui, "FriendRank/Exit");
             rank.ObjectList = Enumerable.Range(0, 4).Select(i =>
             {
                 var f = Go(rank.gameObject, "Face_" + i, typeof(FaceBar)).C<FaceBar>();
@@ -805,6 +807,17 @@ namespace Start
                 f.Score = Label(f.gameObject, "Score");
                 return f;
             }).ToArray();
+            var inventory = Go("Inventory");
+            var db = Go(inventory, "Database", typeof(InvDatabase)).C<InvDatabase>();
+            db.items.Add(new InvBaseItem { id16 = 0, name = "Sword", slot = InvBaseItem.Slot.Weapon });
+            db.items.Add(new InvBaseItem { id16 = 1, name = "Shield", slot = InvBaseItem.Slot.Shield });
+            db.items.Add(new InvBaseItem { id16 = 2, name = "Boots", slot = InvBaseItem.Slot.Boots });
+            var equipment = Go(inventory, "Equipment", typeof(EquipItems));
+            equipment.C<EquipItems>().itemIDs = new[] { 0, 1 };
+            Go(inventory, "RandomButton", typeof(EquipRandomItem)).C<EquipRandomItem>().equipment = equipment.C<InvEquipment>();
+            var slot = Go(inventory, "WeaponSlot", typeof(UIEquipmentSlot)).C<UIEquipmentSlot>();
+            slot.equipment = equipment.C<InvEquipment>();
+            slot.slot = InvBaseItem.Slot.Weapon;
             Go(gui.GameOverUI, "ServerReward", typeof(ServerRewardButton));
             var srb = C<ServerRewardButton>(gui.GameOverUI, "ServerReward");
             srb._RewardLabel = Label(srb.gameObject, "Reward");

@@ -57,9 +57,6 @@ public abstract class UIItemSlot : MonoBehaviour
 {
     protected abstract InvGameItem observedItem { get; }
     protected abstract InvGameItem Replace(InvGameItem item);
-    /// <summary>What a click on the slot does: swaps the held item with the slot's.</summary>
-    public InvGameItem Drop(InvGameItem held) { return Replace(held); }
-    public InvGameItem Item { get { return observedItem; } }
 }
 
 public class InvBaseItem

@@ -9,11 +9,14 @@ namespace Spine
     {
         public EventData Data { get; private set; }
         public Event(EventData data) { Data = data; }
+        public override string ToString() { return Data.name; }
     }
     public class AnimationState
     {
         public delegate void EventDelegate(AnimationState state, int trackIndex, Event e);
         public event EventDelegate Event;
+        internal string current;
+        public override string ToString() { return current ?? "<none>"; }
         internal void Fire(string name) { if (Event != null) Event(this, 0, new Event(new EventData(name))); }
     }
     public class Bone { public string name; }
@@ -42,8 +45,9 @@ public class SkeletonAnimation : MonoBehaviour
         set { if (value == _animationName) return; _animationName = value; Play(); }
     }
     public Spine.Skeleton Skeleton { get { return skeleton; } }
+    void Awake() { if (!string.IsNullOrEmpty(_animationName)) Reset(); }
     public void Reset() { state = new Spine.AnimationState(); skeleton.SetSkin(initialSkinName); Play(); }
-    void Play() { UnityEngine.Host.FireSpine(this, _animationName, ++play); }
+    void Play() { state.current = _animationName; UnityEngine.Host.FireSpine(this, _animationName, ++play); }
 }
 
 public class SkeletonUtilityBone : MonoBehaviour { public string boneName; }

@@ -71,7 +71,7 @@ namespace Tests
         public void TimeLimit()
         {
             var p = Ready().Do("click UI pushPlay", "wait 6");
-            float water = Find("Water").transform.localPosition.y;
+            float water = Find("Sea/Water").transform.localPosition.y;
             Assert.True(water > 0.5f);
             p.Do("wait 7");
             Assert.True(Active("UI/GameOverUI"));
@@ -107,7 +107,7 @@ namespace Tests
             p.Stick(0.5f).Do("wait 4");
             Assert.Equal(1, GM.StageIndex);
             Assert.Equal("Stage_2(Clone)", GM.presentBG.name);
-            Assert.True(Find("Water").GetComponent<Animator>().GetBool("Stage2_Trigger"));
+            Assert.True(Find("Sea/Water").GetComponent<Animator>().GetBool("Stage2_Trigger"));
             Assert.Equal("BGM_Stage_2", GM.GetComponent<AudioSource>().clip.name);
             Assert.Equal(11f, Get<TimeOverManager>()._MaxTime);
         }

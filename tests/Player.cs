@@ -42,7 +42,8 @@ namespace Tests
         /// <summary>Fails on any exception a script threw, but the network time's lookup, which has no network here.</summary>
         public Player Checked()
         {
-            Assert.Empty(Host.Log.Where(l => l.StartsWith("[exception]") && !l.Contains("TimeTest")));
+            var thrown = Host.Log.Where(l => l.StartsWith("[exception]") && !l.Contains("TimeTest")).ToList();
+            Assert.True(thrown.Count == 0, string.Join("\n", thrown));
             return this;
         }
 
@@ -72,6 +73,19 @@ namespace Tests
             {
                 if (condition()) return true;
                 Host.Step(Program.Frame);
+            }
+            Checked();
+            return condition();
+        }
+
+        /// <summary>As Until, but waits for real seconds: for what the network answers.</summary>
+        public bool UntilReal(System.Func<bool> condition, float seconds)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && clock.Elapsed.TotalSeconds < seconds)
+            {
+                Host.Step(Program.Frame);
+                System.Threading.Thread.Sleep(5);
             }
             Checked();
             return condition();
