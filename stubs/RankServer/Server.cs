@@ -40,6 +40,8 @@ namespace RankServer
             new RewardElement { _Rank = "11-50", _Gem = 5, _Gold = 500 },
         };
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
+        /// <summary>Under maintenance every call answers "CheckingServer".</summary>
+        public bool Checking;
 
         public Server(int port)
         {
@@ -86,6 +88,7 @@ namespace RankServer
         /// <summary>One call of the protocol: its form fields (decrypted) in, the reply out; null for an unknown call.</summary>
         public ProtocolADT Handle(string call, Dictionary<string, string> form)
         {
+            if (Checking) return new PT_StartCheck { _STATE = "CheckingServer" };
             string user = form.GetValueOrDefault("userid");
             string season = form.GetValueOrDefault("seasonid") ?? Season;
             switch (call)
