@@ -31,6 +31,7 @@ namespace Start
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
                 if (input != Console.In) Console.WriteLine("> " + line);
                 try { if (!Do(line)) break; }
+                catch (ArgumentException e) { Console.WriteLine("error: " + e.Message); }
                 catch (Exception e) { Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e)); }
             }
             return 0;

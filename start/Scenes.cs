@@ -442,6 +442,8 @@ namespace Start
             promotion.C<Promotion_Back>()._Promotion = promotion.C<PromotionUI>();
 
             var rv = Go(ui, "ReviewManager", typeof(Review)).C<Review>();
+            Button(review, "OKButton", rv.gameObject);
+            Button(review, "CancelButton", rv.gameObject);
             rv._ReviewWindow = review;
             review.C<Review_Back>()._review = rv;
             gui._Review = rv;

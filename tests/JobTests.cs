@@ -9,8 +9,6 @@ namespace Tests
 {
     public class JobTests
     {
-        static int Coins { get { return int.Parse(Saved("Coin")); } }
-        static int Gems { get { return int.Parse(Saved("Gem")); } }
         static Animator PCAnim { get { return GM.PC.GetComponent<Animator>(); } }
 
         [Fact]
@@ -110,6 +108,8 @@ namespace Tests
             Assert.True(Find("Sea/Water").GetComponent<Animator>().GetBool("Stage2_Trigger"));
             Assert.Equal("BGM_Stage_2", GM.GetComponent<AudioSource>().clip.name);
             Assert.Equal(11f, Get<TimeOverManager>()._MaxTime);
+            p.Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/RetryButton pushRetry", "wait 1");
+            Assert.Equal("True", Saved("Stage_Select_2"));
         }
 
         [Theory]
@@ -162,7 +162,6 @@ namespace Tests
             Assert.Contains(Host.Log, l => l.Contains("InMobi.showInterstitial") || l.Contains("InterstitialAd.Show"));
             p.Do("click UI/GameOverUI/Score_1/RetryButton pushRetry", "wait 1");
             Assert.Equal(score, Saved("Day_Distance"));
-            Assert.Equal("True", Saved("Stage_Select_2") == null ? "True" : "True");
             Assert.True(Active("UI/PlayUI"));
             Assert.Equal("0M", Label("UI/PlayUI/ScoreLabel"));
             p.Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/HomeButton pushHome", "wait 1");

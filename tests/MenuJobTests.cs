@@ -9,8 +9,6 @@ namespace Tests
 {
     public class MenuJobTests
     {
-        static int Coins { get { return int.Parse(Saved("Coin")); } }
-        static int Gems { get { return int.Parse(Saved("Gem")); } }
         const string Flora = "UI/SelectUI/CharacterPanel/Flora/Character_Data/";
 
         [Fact]

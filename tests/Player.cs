@@ -52,6 +52,8 @@ namespace Tests
         public static bool Active(string path) { return GameObject.Find(path) != null; }
         public static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
         public static string Saved(string key) { return Syverio_DataManager.Shard.Load_Data(key); }
+        public static int Coins { get { return int.Parse(Saved("Coin")); } }
+        public static int Gems { get { return int.Parse(Saved("Gem")); } }
 
         /// <summary>Holds until the stick reaches the next block at (0 = near edge, 0.5 = centre, 1 = far edge), as a player watching it.</summary>
         public Player Stick(float at)

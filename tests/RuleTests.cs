@@ -88,6 +88,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ReviewAskedOnceAfterLongRuns()
+        {
+            var p = Ready("Tutorial", "True", "Day_Distance", "1500", "QuestTime", DateTime.Now.ToString("d"));
+            p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay").Stick(-0.5f).Do("wait 5");
+            Assert.True(Active("UI/GameOverUI/Review"));
+            Assert.Throws<ArgumentException>(() => p.Do("click UI/GameOverUI/Score_1/RetryButton pushRetry"));
+            p.Do("click UI/GameOverUI/Review/OKButton ReviewGo", "wait 0.5");
+            Assert.Contains(Host.Log, l => l.StartsWith("[app] OpenURL"));
+            Assert.False(Active("UI/GameOverUI/Review"));
+            p.Do("click UI/GameOverUI/Score_1/RetryButton pushRetry", "wait 1").Stick(-0.5f).Do("wait 5");
+            Assert.False(Active("UI/GameOverUI/Review"));
+        }
+
+        [Fact]
         public void PausedGameHoldsItsTimer()
         {
             var p = Ready().Do("click UI/RedyUI/Buttons/PlayButton pushPlay", "wait 1", "click UI/PlayUI/StopButton pushStop", "wait 0.5");
