@@ -54,7 +54,7 @@ namespace AudienceNetwork
     public class InterstitialAd : IDisposable
     {
         readonly string placement;
-        public FBAdViewBridgeCallback InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, InterstitialAdDidClose;
+        public FBAdViewBridgeCallback InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick;
         public FBAdViewBridgeErrorCallback InterstitialAdDidFailWithError;
         public InterstitialAd(string placement) { this.placement = placement; }
         public void Register(GameObject go) { }

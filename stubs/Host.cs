@@ -229,14 +229,11 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Write("[exception] " + c.GetType().Name + "." + name + ": " + e.InnerException);
-                if (ThrowExceptions) throw e.InnerException;
                 return true;
             }
             if (r is IEnumerator && c is MonoBehaviour) StartRoutine((MonoBehaviour)c, (IEnumerator)r, name);
             return true;
         }
-        /// <summary>Tests set this so that a script's exception fails them; a player's run logs it and goes on, as the engine does.</summary>
-        public static bool ThrowExceptions;
 
         // ---- time ----
         internal static void AddInvoke(MonoBehaviour b, string method, float time, float repeat)
@@ -272,7 +269,6 @@ namespace UnityEngine
             catch (Exception e)
             {
                 Write("[exception] coroutine " + c.owner.GetType().Name + ": " + e);
-                if (ThrowExceptions) throw;
                 more = false;
             }
             if (!more) { c.done = true; return; }

@@ -6,19 +6,17 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int width = 100, height = 100, depth;
+    public int height = 100;
     public float alpha { get { return color.a; } set { color.a = value; } }
     public void MakePixelPerfect() { }
 }
-public class UILabel : UIWidget { public string text = ""; public int fontSize; }
+public class UILabel : UIWidget { public string text = ""; }
 public class UIBasicSprite : UIWidget { public float fillAmount = 1; }
 public class UISprite : UIBasicSprite { public string spriteName = ""; }
 public class UITexture : UIBasicSprite { public Texture mainTexture; }
 public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
-    public string normalSprite;
-    public Color defaultColor = Color.white;
 }
 public class UIPanel : MonoBehaviour
 {
@@ -34,7 +32,7 @@ public class UIScrollView : MonoBehaviour
 }
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200, cellHeight = 200;
+    public float cellWidth = 200;
     public void Reposition()
     {
         int i = 0;

@@ -53,10 +53,6 @@ public class OneSignal
     }
 }
 
-namespace Soomla
-{
-    public static class SoomlaUtils { public static void LogDebug(string tag, string m) { Host.Write("[store] " + m); } }
-}
 
 namespace Soomla.Store
 {
@@ -138,7 +134,7 @@ namespace IapVerifyReceipt
 
 namespace UnityStandardAssets.ImageEffects
 {
-    public class Blur : MonoBehaviour { public int iterations = 3; public float blurSpread = 0.6f; }
+    public class Blur : MonoBehaviour { public int iterations = 3; }
 }
 
 namespace UnityEngine

@@ -19,12 +19,10 @@ namespace Spine
         public override string ToString() { return current ?? "<none>"; }
         internal void Fire(string name) { if (Event != null) Event(this, 0, new Event(new EventData(name))); }
     }
-    public class Bone { public string name; }
     public class Skeleton
     {
         public string skinName;
         public void SetSkin(string name) { skinName = name; }
-        public Bone FindBone(string name) { return new Bone { name = name }; }
     }
 }
 

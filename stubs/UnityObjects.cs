@@ -28,7 +28,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return GetHashCode(); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
@@ -44,7 +43,6 @@ namespace UnityEngine
             if (t > 0) { Host.After(t, () => Destroy(obj)); return; }
             Host.pendingDestroy.Add(obj);
         }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -85,14 +83,10 @@ namespace UnityEngine
             Attach(transform);
             if (live && register) Host.roots.Add(this);
         }
-        public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeField; } }
         public bool activeInHierarchy { get { return activeField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool isStatic;
-        public bool CompareTag(string t) { return tag == t; }
-
         internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
 
         public Component AddComponent(Type t)
@@ -106,7 +100,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().Where(c => !(c as Object).destroyed).FirstOrDefault(); }
         public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
-        public Component GetComponent(string t) { return components.FirstOrDefault(c => c.GetType().Name == t && !c.destroyed); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -184,10 +177,8 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public Component GetComponent(string t) { return gameObject.GetComponent(t); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
@@ -241,8 +232,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -252,7 +241,6 @@ namespace UnityEngine
         }
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 d) { localPosition += d; }
 
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
@@ -302,8 +290,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -313,10 +299,8 @@ namespace UnityEngine
         public bool useGUILayout;
 
         public void Invoke(string method, float time) { Host.AddInvoke(this, method, time, -1); }
-        public void InvokeRepeating(string method, float time, float repeat) { Host.AddInvoke(this, method, time, repeat); }
         public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string method) { Host.invokes.RemoveAll(i => i.owner == this && i.method == method); }
-        public bool IsInvoking(string method) { return Host.invokes.Any(i => i.owner == this && i.method == method); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartRoutine(this, routine, null); }
         public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -330,7 +314,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
         public void StopCoroutine(IEnumerator e) { foreach (Coroutine c in Host.routines) if (c.routine == e) c.done = true; }
         public void StopCoroutine(string method) { foreach (Coroutine c in Host.routines) if (c.owner == this && c.methodName == method) c.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in Host.routines) if (c.owner == this) c.done = true; }
     }
 
     /// <summary>Instantiate: copies a hierarchy with its components and fields; references inside the copy point at the copies.</summary>

@@ -13,19 +13,15 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static float timeScale = 1f;
-        public static int frameCount { get { return Host.FrameCount; } }
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt; realtimeSinceStartup += dt;
             deltaTime = dt * timeScale; time += deltaTime;
         }
-        internal static void Reset() { deltaTime = time = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; }
+        internal static void Reset() { deltaTime = time = 0; timeScale = 1; }
     }
 
-    public enum KeyCode { None, Escape, Mouse0, Mouse1, Space, Return }
+    public enum KeyCode { None, Escape, Mouse0 }
 
     /// <summary>The host sets the player's input for the next frame.</summary>
     public static class Input
@@ -42,11 +38,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int b) { return b == 0 && down; }
         public static bool GetMouseButtonUp(int b) { return b == 0 && up; }
-        public static bool GetMouseButton(int b) { return b == 0 && held; }
         public static bool GetKey(KeyCode k) { return k == KeyCode.Mouse0 ? held : keys.Contains(k); }
-        public static bool GetKeyDown(KeyCode k) { return k == KeyCode.Mouse0 ? down : keysDown.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return k == KeyCode.Mouse0 && up; }
-        public static int touchCount { get { return held ? 1 : 0; } }
     }
 
     public static class Debug
@@ -54,19 +46,13 @@ namespace UnityEngine
         public static void Log(object m) { Host.Write("[log] " + m); }
         public static void LogWarning(object m) { Host.Write("[warning] " + m); }
         public static void LogError(object m) { Host.Write("[error] " + m + (Environment.GetEnvironmentVariable("GAME_TRACE") == null ? "" : "\n" + Environment.StackTrace)); }
-        public static void LogException(Exception e) { Host.Write("[exception] " + e); }
     }
 
     public static class Screen
     {
         public static int width = 720, height = 1280;
         public static float dpi = 320;
-        public static bool fullScreen;
-        public static int sleepTimeout;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -78,11 +64,15 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate;
-        public static bool runInBackground;
-        public static string persistentDataPath = Path.GetTempPath();
         internal static bool quit;
         public static bool HasQuit { get { return quit; } }
-        public static void Quit() { quit = true; Host.Write("[app] Quit"); }
+        public static void Quit()
+        {
+            if (quit) return;
+            quit = true;
+            Host.Write("[app] Quit");
+            foreach (GameObject g in Host.AllLive().ToList()) g.SendMessage("OnApplicationQuit", null, SendMessageOptions.DontRequireReceiver);
+        }
         public static void OpenURL(string url) { Host.Write("[app] OpenURL " + url); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation(name); }
@@ -130,14 +120,8 @@ namespace UnityEngine
         }
         static void Set(string k, string v) { Data[k] = v; Save(); }
         public static string GetString(string k, string d = "") { string v; return Data.TryGetValue(k, out v) ? v : d; }
-        public static int GetInt(string k, int d = 0) { int v; return int.TryParse(GetString(k, null), out v) ? v : d; }
-        public static float GetFloat(string k, float d = 0) { float v; return float.TryParse(GetString(k, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : d; }
         public static void SetString(string k, string v) { Set(k, v); }
-        public static void SetInt(string k, int v) { Set(k, v.ToString()); }
-        public static void SetFloat(string k, float v) { Set(k, v.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         public static bool HasKey(string k) { return Data.ContainsKey(k); }
-        public static void DeleteKey(string k) { Data.Remove(k); Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
     }
 
     public static class LayerMask
@@ -149,17 +133,14 @@ namespace UnityEngine
     public static class JsonUtility
     {
         public static T FromJson<T>(string json) { return LitJson.JsonMapper.ToObject<T>(json); }
-        public static string ToJson(object o) { return LitJson.JsonMapper.ToJson(o); }
     }
 
     // ---- components that hold state ----
     public class Camera : Behaviour
     {
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
-        public bool orthographic = true;
-        public float orthographicSize = 5f, aspect = 9f / 16f, depth, fieldOfView = 60;
+        public float orthographicSize = 5f, aspect = 9f / 16f;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public Color backgroundColor;
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float h = orthographicSize, w = h * aspect;
@@ -176,32 +157,18 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
-        public float speed = 1;
         public void SetBool(string n, bool v) { Parameters[n] = v; if (v) Host.FireClips(gameObject, n); }
         public bool GetBool(string n) { object v; return Parameters.TryGetValue(n, out v) && v is bool && (bool)v; }
         public void SetTrigger(string n) { Parameters[n] = true; Host.FireClips(gameObject, n); }
-        public void ResetTrigger(string n) { Parameters[n] = false; }
-        public void SetInteger(string n, int v) { Parameters[n] = v; Host.FireClips(gameObject, n); }
-        public int GetInteger(string n) { object v; return Parameters.TryGetValue(n, out v) && v is int ? (int)v : 0; }
-        public void SetFloat(string n, float v) { Parameters[n] = v; }
-        public float GetFloat(string n) { object v; return Parameters.TryGetValue(n, out v) && v is float ? (float)v : 0; }
-        public void Play(string state) { Parameters["@" + state] = true; Host.FireClips(gameObject, state); }
-        public void Rebind() { }
     }
 
     public class Texture : Object
     {
         public int width = 100, height = 100;
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextureFormat { ARGB32 = 5, RGBA32 = 4, RGB24 = 3 }
     public class Texture2D : Texture
     {
         public Texture2D(int w, int h) { width = w; height = h; }
-        public Texture2D(int w, int h, TextureFormat f, bool mip) : this(w, h) { }
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }
     public class Sprite : Object
@@ -215,23 +182,18 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
-        public Vector2 mainTextureScale = Vector2.one, mainTextureOffset;
-        public Color color = Color.white;
-        public void SetTextureOffset(string n, Vector2 o) { mainTextureOffset = o; }
+        public Vector2 mainTextureScale = new Vector2(1, 1), mainTextureOffset;
+
     }
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public int sortingOrder;
-        public string sortingLayerName;
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
     public class LineRenderer : Renderer
     {
@@ -239,37 +201,29 @@ namespace UnityEngine
         public float widthMultiplier = 1;
         public void SetPosition(int i, Vector3 p) { positions[i] = p; }
         public void SetPositions(Vector3[] ps) { for (int i = 0; i < ps.Length; i++) positions[i] = ps[i]; }
-        public void SetVertexCount(int n) { }
-        public void SetWidth(float a, float b) { }
-        public void SetColors(Color a, Color b) { }
     }
     public class MeshRenderer : Renderer { }
     public class TextAsset : Object
     {
         public string text = "";
         public override string ToString() { return text; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     public class AudioClip : Object { public float length = 1; }
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop, playOnAwake, isPlaying;
-        public float volume = 1, pitch = 1;
-        public void Play() { isPlaying = !mute && clip != null; }
+        public bool mute, isPlaying;
+        public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
-    public class AudioListener : Behaviour { }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Clear() { }
+        public void Clear() { isPlaying = false; }
     }
 
     // ---- colliders: 2D ones meet through Host; 3D ones and rigidbodies only hold their fields ----
@@ -283,7 +237,7 @@ namespace UnityEngine
     }
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal override Vector2[] LocalShape()
         {
             float x = size.x / 2, y = size.y / 2;
@@ -298,28 +252,21 @@ namespace UnityEngine
             return Enumerable.Range(0, 12).Select(i => new Vector2(Mathf.Cos(i * Mathf.PI / 6), Mathf.Sin(i * Mathf.PI / 6)) * radius).ToArray();
         }
     }
-    public class PolygonCollider2D : Collider2D { }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float mass = 1, gravityScale = 1, angularVelocity;
+        public float mass = 1;
         public bool isKinematic;
-        public RigidbodyType2D bodyType;
-        public void AddForce(Vector2 f) { velocity += f / mass; }
     }
     public class Collider : Component { public bool enabled = true, isTrigger; }
-    public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
+    public class BoxCollider : Collider { }
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public Vector3 velocity;
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
     }
     public class Joint : Component { public Vector3 connectedAnchor; }
     public class UnityException : Exception { public UnityException(string m) : base(m) { } }
-    public class HingeJoint2D : Behaviour { }
 
     // ---- network ----
     public class WWWForm
@@ -380,11 +327,7 @@ namespace UnityEngine
     // ---- attributes ----
     public class PropertyAttribute : Attribute { }
     public class HideInInspector : Attribute { }
-    public class SerializeField : Attribute { }
     public class ExecuteInEditMode : Attribute { }
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
-    public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
     public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
     public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
@@ -396,7 +339,6 @@ namespace UnityEngine
         public void Call(string method, params object[] args) { Host.Write("[android] " + method + " (no activity)"); }
         public T Call<T>(string method, params object[] args) { return default(T); }
         public T GetStatic<T>(string field) { return default(T); }
-        public void CallStatic(string method, params object[] args) { }
         public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject
@@ -410,7 +352,5 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string name) { Host.pendingScene = name; }
-        public static Scene GetActiveScene() { return new Scene { name = Host.SceneName }; }
     }
-    public struct Scene { public string name; }
 }

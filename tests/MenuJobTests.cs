@@ -169,6 +169,7 @@ namespace Tests
             Assert.False(Active("UI/ExitWindow"));
             p.Do("wait 0.5", "key escape", "wait 0.6", "click UI/ExitWindow/OKButton ExitOK");
             Assert.True(Application.HasQuit);
+            Assert.Contains("[analytics] StopSession", Host.Log);
 
             p = Ready("Tutorial", "True", "Language", "Korean").Do("key escape");
             Assert.Contains("[ads] Tnk.prepareInterstitialAd on_exit", Host.Log);

@@ -20,7 +20,6 @@ namespace Tests
             Program.Setting("network", "on");
             Program.Setting("language", "English");
             for (int i = 0; i + 1 < saved.Length; i += 2) PlayerPrefs.SetString(saved[i], saved[i + 1]);
-            Host.ThrowExceptions = false;
             Program.Boot();
         }
 
