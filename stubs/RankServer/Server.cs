@@ -104,21 +104,23 @@ namespace RankServer
                     return new PT_ScoreComboUpdate { _PID = PROTOCOLID.ScoreComboUpdate, _STATE = "Success", _SeasonID = season };
                 case "GetScoreRank":
                 {
-                    var top = Top(Board(scores, season));
-                    var r = new PT_ScoreRank { _PID = PROTOCOLID.ScoreRank, _STATE = "Success", _SeasonID = season, _Rank = RankOf(top, user) };
-                    r._TopScore50 = top.Take(50).Select(e => new TopScoreElement { _UserID = e.User, _Character = e.Character, _TopScore = e.Value }).ToList();
-                    Entry mine = Mine(Board(scores, season), user);
-                    r._MyScore = new TopScoreElement { _UserID = mine.User, _Character = mine.Character, _TopScore = mine.Value };
-                    return r;
+                    var board = Board(scores, season);
+                    var top = Top(board);
+                    return new PT_ScoreRank
+                    {
+                        _PID = PROTOCOLID.ScoreRank, _STATE = "Success", _SeasonID = season, _Rank = RankOf(top, user),
+                        _TopScore50 = top.Take(50).Select(Score).ToList(), _MyScore = Score(Mine(board, user)),
+                    };
                 }
                 case "GetComboRank":
                 {
-                    var top = Top(Board(combos, season));
-                    var r = new PT_ComboRank { _PID = PROTOCOLID.ComboRank, _STATE = "Success", _SeasonID = season, _Rank = RankOf(top, user) };
-                    r._TopCombo50 = top.Take(50).Select(e => new TopComboElement { _UserID = e.User, _Character = e.Character, _TopCombo = e.Value }).ToList();
-                    Entry mine = Mine(Board(combos, season), user);
-                    r._MyCombo = new TopComboElement { _UserID = mine.User, _Character = mine.Character, _TopCombo = mine.Value };
-                    return r;
+                    var board = Board(combos, season);
+                    var top = Top(board);
+                    return new PT_ComboRank
+                    {
+                        _PID = PROTOCOLID.ComboRank, _STATE = "Success", _SeasonID = season, _Rank = RankOf(top, user),
+                        _TopCombo50 = top.Take(50).Select(Combo).ToList(), _MyCombo = Combo(Mine(board, user)),
+                    };
                 }
                 case "GetRewardList":
                     if (int.Parse(form["version"]) < int.Parse(Version))
@@ -149,6 +151,9 @@ namespace RankServer
             Entry e;
             if (!board.TryGetValue(user, out e) || e.Value < value) board[user] = new Entry { User = user, Character = character, Value = value };
         }
+
+        static TopScoreElement Score(Entry e) { return new TopScoreElement { _UserID = e.User, _Character = e.Character, _TopScore = e.Value }; }
+        static TopComboElement Combo(Entry e) { return new TopComboElement { _UserID = e.User, _Character = e.Character, _TopCombo = e.Value }; }
 
         static List<Entry> Top(Dictionary<string, Entry> board) { return board.Values.OrderByDescending(e => e.Value).ThenBy(e => e.User, StringComparer.Ordinal).ToList(); }
         static int RankOf(List<Entry> top, string user) { return top.FindIndex(e => e.User == user); }
