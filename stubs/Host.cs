@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        internal class Timed { public MonoBehaviour owner; public string method; public float at, repeat; public Action action; }
+        internal class Timed { public MonoBehaviour owner; public string method; public float at; public Action action; }
         class Clip { public string obj, param, method; public float after; }
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
@@ -236,18 +236,18 @@ namespace UnityEngine
         }
 
         // ---- time ----
-        internal static void AddInvoke(MonoBehaviour b, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour b, string method, float time)
         {
-            invokes.Add(new Timed { owner = b, method = method, at = Time.time + time, repeat = repeat });
+            invokes.Add(new Timed { owner = b, method = method, at = Time.time + time });
         }
-        internal static void After(float t, Action a) { invokes.Add(new Timed { at = Time.time + t, action = a, repeat = -1 }); }
+        internal static void After(float t, Action a) { invokes.Add(new Timed { at = Time.time + t, action = a }); }
 
         static void RunTimed()
         {
             foreach (Timed i in invokes.Where(x => x.at <= Time.time + 1e-5f).OrderBy(x => x.at).ToList())
             {
                 if (!invokes.Contains(i)) continue;
-                if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+                invokes.Remove(i);
                 if (i.action != null) i.action();
                 else if (!i.owner.destroyed && !Call(i.owner, i.method, null))
                     Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");

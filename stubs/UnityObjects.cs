@@ -298,7 +298,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
         public bool useGUILayout;
 
-        public void Invoke(string method, float time) { Host.AddInvoke(this, method, time, -1); }
+        public void Invoke(string method, float time) { Host.AddInvoke(this, method, time); }
         public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string method) { Host.invokes.RemoveAll(i => i.owner == this && i.method == method); }
 
