@@ -75,7 +75,7 @@ namespace UnityEngine
             Time.Advance(dt);
             var all = Behaviours();
             foreach (MonoBehaviour b in all)
-                if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start", null); }
+                if (!b.started && Live(b)) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in all) if (Runs(b)) Call(b, "FixedUpdate", null);
             Physics();
             foreach (MonoBehaviour b in all) if (Runs(b)) Call(b, "Update", null);
@@ -88,7 +88,8 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        static bool Runs(MonoBehaviour b) { return !b.destroyed && b.started && b.enabled && b.gameObject.activeInHierarchy; }
+        static bool Live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
+        static bool Runs(MonoBehaviour b) { return b.started && Live(b); }
         static List<MonoBehaviour> Behaviours()
         {
             var list = new List<MonoBehaviour>();
