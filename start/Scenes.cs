@@ -375,7 +375,7 @@ namespace Start
             Go(redy, "Hat", typeof(Christmas_hat));
 
             // play screen
-            var play = gui.PlayUI = Go(ui, "PlayUI", typeof(CMoveBy), typeof(Play_Back)).Off();
+            var play = gui.PlayUI = Go(ui, "PlayUI", typeof(CMoveBy)).Off();
             gui.Gage_bar = Go(play, "Gage/Bar", typeof(UISprite), typeof(GageBar));
             play.transform.Find("Gage").gameObject.AddComponent<CMoveBy>();
             Go(play, "Coin_Gem", typeof(CMoveBy));
@@ -384,9 +384,10 @@ namespace Start
             Label(play, "ScoreLabel", "0M").gameObject.AddComponent<CMoveBy>();
             gui.StopButton = Button(play, "StopButton", ui);
             gui.StopButton.AddComponent<CMoveBy>();
+            var back = gui.StopButton.AddComponent<Play_Back>();
             var stop = Go(play, "StopWindow", typeof(CMoveBy), typeof(Stop_Back)).Off();
-            play.C<Play_Back>()._Stop = stop.C<Stop_Back>();
-            stop.C<Stop_Back>()._Play = play.C<Play_Back>();
+            back._Stop = stop.C<Stop_Back>();
+            stop.C<Stop_Back>()._Play = back;
             var sub = stop.C<option_sub>();
             sub.BGMButton = UISprite(stop, "BGM").gameObject;
             sub.EffectButton = UISprite(stop, "Effect").gameObject;
@@ -742,7 +743,7 @@ namespace Start
             hand.C<FairyTutorialHand>()._TutorialHand = Go(hand, "Hand");
             fm.TargetFairy._Hand = hand.C<FairyTutorialHand>();
             var window = fm.FairyWindow = Go(ui, "FairyWindow", typeof(CMoveBy), typeof(Fairy_Back)).Off();
-            window.C<Fairy_Back>()._Play = play.C<Play_Back>();
+            window.C<Fairy_Back>()._Play = play.transform.Find("StopButton").GetComponent<Play_Back>();
             UISprite(window, "Mark");
             fm._ADLabel = Label(Button(window, "ADButton", fm.gameObject), "Label");
             fm._NomalLabel = Label(Button(window, "NomalButton", fm.gameObject), "Label");

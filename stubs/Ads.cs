@@ -1,6 +1,6 @@
 // Stand-ins for the ad SDKs (AdColony, InMobi, Facebook Audience Network, Unity Ads, Tnk): each call is logged.
 // Loads report loaded; the rewarded video (UnityEngine.Advertisements) reports Finished; AdColony has no video;
-// the Tnk exit ad reports failure to the handler object named in prepareInterstitialAd.
+// the Tnk exit ad reports its load, then failure to show, to the handler object named in prepareInterstitialAd.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -125,12 +125,17 @@ namespace TnkAd
         {
             handler = handlerName;
             Host.Write("[ads] Tnk.prepareInterstitialAd " + placement);
+            Host.After(0, () => Report("onLoad", null));
         }
         public void showInterstitialAd(string placement)
         {
             Host.Write("[ads] Tnk.showInterstitialAd " + placement);
+            Report("onFailure", -1);
+        }
+        void Report(string message, object arg)
+        {
             GameObject go = handler == null ? null : GameObject.Find(handler);
-            if (go != null) go.SendMessage("onFailure", -1, SendMessageOptions.DontRequireReceiver);
+            if (go != null) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

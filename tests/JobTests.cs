@@ -188,13 +188,19 @@ namespace Tests
         [Fact]
         public void Pause()
         {
-            var p = Ready().Do("click UI pushPlay", "wait 0.5", "click UI pushStop", "wait 0.5");
+            // the back key pauses through the stop button's handler and resumes through the pause window's
+            var p = Ready().Do("click UI pushPlay", "wait 0.5", "key escape", "wait 0.5");
             Assert.Equal(0f, Time.timeScale);
             Assert.Equal(GameManager.GameState.RedyState, GM.PresentState);
-            p.Do("click UI pushBack", "wait 0.5");
+            p.Do("key escape", "wait 0.5");
             Assert.Equal(1f, Time.timeScale);
+            Assert.False(Active("UI/PlayUI/StopWindow"));
             Assert.Equal(GameManager.GameState.StickState, GM.PresentState);
-            p.Do("click UI pushStop", "wait 0.5", "click UI pushOptionHome", "wait 1");
+            p.Stick(0.5f).Do("wait 4");
+            Assert.Matches("^[1-9][0-9]*M$", Label("UI/PlayUI/ScoreLabel"));
+            p.Do("key escape", "wait 0.5");
+            Assert.Equal(0f, Time.timeScale);
+            p.Do("click UI/PlayUI/StopWindow/HomeButton pushOptionHome", "wait 1");
             Assert.Equal(1f, Time.timeScale);
             Assert.True(Active("UI/RedyUI"));
         }

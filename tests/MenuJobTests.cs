@@ -173,7 +173,7 @@ namespace Tests
 
             p = Ready("Tutorial", "True", "Language", "Korean").Do("key escape");
             Assert.Contains("[ads] Tnk.prepareInterstitialAd on_exit", Host.Log);
-            TnkAd.Plugin.Instance.showInterstitialAd("on_exit");
+            Assert.Contains("[ads] Tnk.showInterstitialAd on_exit", Host.Log);
             Assert.True(Application.HasQuit);
         }
 
