@@ -24,7 +24,7 @@ namespace Start
             }
             Host.Echo = true;
             Boot();
-            Console.WriteLine("Ready. Commands: wait S, press, release, hold S, tap, click PATH METHOD [ARG], type PATH TEXT, key escape, push KEY VALUE, show, quit");
+            Console.WriteLine("Ready. Commands: wait S, press, release, hold S, tap, click PATH METHOD [ARG...], type PATH TEXT, key escape, push KEY VALUE, show, quit");
             string line;
             while (!Application.HasQuit && (line = input.ReadLine()) != null)
             {
@@ -74,7 +74,7 @@ namespace Start
                 case "hold": Input.Press(); Host.Run(F(w[1]), Frame); Input.Release(); Host.Step(Frame); break;
                 case "tap": Input.Press(); Host.Step(Frame); Input.Release(); Host.Step(Frame); break;
                 case "key": Input.Key(KeyCode.Escape); Host.Step(Frame); break;
-                case "click": Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null); Host.Step(Frame); break;
+                case "click": Click(w[1], w[2], w.Skip(3).ToArray()); Host.Step(Frame); break;
                 case "push": Push(w[1], w[2]); Host.Step(Frame); break;
                 case "type": Type(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : ""); Host.Step(Frame); break;
                 case "show": Console.Write(Show()); break;
@@ -86,8 +86,8 @@ namespace Start
 
         static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-        /// <summary>What the button at PATH does: its message to the object, with an argument made to the method's type.</summary>
-        public static void Click(string path, string method, string arg = null)
+        /// <summary>What the button at PATH does: its message to the object, with each argument made to its parameter's type.</summary>
+        public static void Click(string path, string method, params string[] args)
         {
             GameObject go = GameObject.Find(path);
             if (go == null) throw new ArgumentException("no active object " + path);
@@ -100,10 +100,9 @@ namespace Start
             foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
             {
                 MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
                 if (m == null) continue;
-                object[] a = arg == null ? null : new[] { Arg(arg, m.GetParameters()[0].ParameterType) };
-                m.Invoke(c, a);
+                m.Invoke(c, args.Select((a, i) => Arg(a, m.GetParameters()[i].ParameterType)).ToArray());
                 return;
             }
             throw new ArgumentException(path + " has no " + method);
@@ -147,7 +146,7 @@ namespace Start
                 sb.AppendLine("windows: " + string.Join(", ", ui.GetComponentsInChildren<Transform>().Where(t => t.parent == ui.transform && t.childCount > 0
                     || t.GetComponent<Android_Back>() != null).Select(t => PathOf(t).Substring(3))));
             foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
-                if (!string.IsNullOrEmpty(l.text)) sb.AppendLine("  " + PathOf(l.transform) + " = " + l.text.Replace("\r\n", " / "));
+                if (!string.IsNullOrEmpty(l.text)) sb.AppendLine("  " + PathOf(l.transform) + " = " + l.text.Replace("\r\n", "\n").Replace("\n", " / "));
             return sb.ToString();
         }
 

@@ -53,9 +53,9 @@ namespace Start
             var lang = Go("LanguageManager", typeof(LanguageManager)).C<LanguageManager>();
             lang.CountryList = new[] { Country(SystemLanguage.English), Country(SystemLanguage.Korean) };
 
+            Go("InAppManager", typeof(InAppManager));
             var ads = Go("AdsManager", typeof(GoogleAnalyticsV4), typeof(IxtaVan.Syverio_AdsManager), typeof(SocialManager));
             ads.C<IxtaVan.Syverio_AdsManager>()._analyticsV4 = ads.C<GoogleAnalyticsV4>();
-            Go("InAppManager", typeof(InAppManager));
             Go("OneStoreIapManager", typeof(OneStoreIapManager));
             Go("OneStoreCheck", typeof(OneStoreCheck));
             Go("NetCheckManager", typeof(NetCheckManager)).C<NetCheckManager>()._isNetCheck = true;
@@ -368,6 +368,7 @@ namespace Start
             gui.GameCenterButton = Go(redy, "Buttons/GameCenterButton", typeof(UIButton));
             gui.ReviewButton = Go(redy, "Buttons/ReviewButton", typeof(UIButton));
             gui.PlayButton = Button(redy, "Buttons/PlayButton", ui);
+            Button(redy, "Buttons/TutorialButton", world);
             Button(redy, "Buttons/OptionButton", ui);
             Go(redy, "Buttons/QuestButton/SpineEffect", typeof(SkeletonAnimation));
             gui.CSprite = Go(redy, "Character", typeof(UISprite), typeof(CharacterSprite)).C<CharacterSprite>();
@@ -389,8 +390,8 @@ namespace Start
             back._Stop = stop.C<Stop_Back>();
             stop.C<Stop_Back>()._Play = back;
             var sub = stop.C<option_sub>();
-            sub.BGMButton = UISprite(stop, "BGM").gameObject;
-            sub.EffectButton = UISprite(stop, "Effect").gameObject;
+            sub.BGMButton = Button(stop, "BGM", stop).C<UISprite>().gameObject;
+            sub.EffectButton = Button(stop, "Effect", stop).C<UISprite>().gameObject;
             Button(stop, "ContinueButton", ui);
             Button(stop, "HomeButton", ui);
             var gage = Go(play, "InGameGage", typeof(InGameGage)).C<InGameGage>();
@@ -408,7 +409,7 @@ namespace Start
             var gow = over.C<GameOverWindow>();
             var again = Go(over, "Again", typeof(AgainWindow), typeof(CMoveBy), typeof(Again_Back)).Off();
             gow.HomeButton = Button(score, "HomeButton", ui).C<UIButton>();
-            gow.RankingButton = Button(score, "RankingButton", ui).C<UIButton>();
+            gow.RankingButton = C<UIButton>(score, "RankingButton");
             gow.RetryButton = Button(score, "RetryButton", ui).C<UIButton>();
             gow.AgainButton = gui._AgainButton = Button(score, "AgainButton", again).C<UIButton>();
             again.C<AgainWindow>()._GameOverWindow = score;
@@ -471,7 +472,7 @@ namespace Start
         {
             var select = gui.SelectUI = Go(ui, "SelectUI", typeof(Select_Back)).Off();
             Button(gui.RedyUI, "Buttons/SelectButton", ui);
-            Go(select, "SelectBackButton", typeof(CMoveBy), typeof(BoxCollider));
+            Button(select, "SelectBackButton", ui).AddComponent<CMoveBy>();
             Go(select, "Coin_Gem", typeof(CMoveBy));
             Go(select, "Coin_Gem/Coin", typeof(Animator));
             Go(select, "Coin_Gem/Gem", typeof(Animator));
@@ -567,7 +568,7 @@ namespace Start
             r._ErrorText2.C<MultilingualText>()._Tag = "#NickBad";
             r._Coin = Go(ru, "Coin_Gem", typeof(CMoveBy)).Off();
             Go(ru, "Coin_Gem/Coin", typeof(Animator));
-            r._GameRankingButton = C<UIButton>(gui.GameOverUI, "Score_1/RankingButton");
+            r._GameRankingButton = Button(gui.GameOverUI, "Score_1/RankingButton", ru).C<UIButton>();
             r._RankingButton = Button(gui.RedyUI, "Buttons/RankingButton", ru);
             r._NickNameButton = Button(gui.RedyUI, "Buttons/NickNameButton", ru);
             r._RewardWindow = Button(r._RankingWindow, "RewardButton", ru);
@@ -578,6 +579,7 @@ namespace Start
             Button(r._NickNameWindow, "ExitButton", ru);
             r._RankingButtonEffect = Go(r._RankingButton, "Effect");
             var season = r._SeasonDetail_Popup = Go(ru, "SeasonDetail", typeof(CMoveBy), typeof(SeasonReward), typeof(SeasonReward_Back)).Off();
+            Button(season, "ExitButton", ru);
             season.C<SeasonReward>().RewardListGrid = Go(season, "Grid", typeof(UIGrid)).transform;
             season.C<SeasonReward>().RewardBar = Prefab(() =>
             {
@@ -824,8 +826,10 @@ namespace Start
             Go(gui.GameOverUI, "ServerReward", typeof(ServerRewardButton));
             var srb = C<ServerRewardButton>(gui.GameOverUI, "ServerReward");
             srb._RewardLabel = Label(srb.gameObject, "Reward");
+            srb._RewardLabel.gameObject.SetActive(false);
             srb._RewardedLabel = Label(srb.gameObject, "Rewarded");
             srb._Button = Button(srb.gameObject, "Button", srb.gameObject).C<UIButton>();
+            srb._Button.isEnabled = false;
         }
     }
 }

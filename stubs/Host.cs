@@ -61,7 +61,7 @@ namespace UnityEngine
             roots.Clear(); pendingDestroy.Clear(); invokes.Clear(); routines.Clear(); contacts.Clear();
             scenes.Clear(); clips.Clear(); spineEvents.Clear(); Log.Clear();
             pendingScene = null; SceneName = null; FrameCount = 0;
-            Time.Reset(); Input.Clear(); Application.quit = false;
+            Time.Reset(); Input.Clear(); Application.quit = false; Soomla.Store.SoomlaStore.Initialized = false;
         }
         public static void Start(string scene) { pendingScene = scene; LoadPending(); }
         public static void Run(float seconds, float dt = 1f / 30f)

@@ -101,7 +101,7 @@ namespace Soomla.Store
 
     public static class SoomlaStore
     {
-        public static bool Initialized { get; private set; }
+        public static bool Initialized { get; internal set; }
         internal static IStoreAssets assets;
         public static void Initialize(IStoreAssets a) { assets = a; Initialized = true; Host.Write("[store] initialized"); StoreEvents.OnSoomlaStoreInitialized(); }
         public static void StartIabServiceInBg() { Host.Write("[store] IAB service started"); }

@@ -120,7 +120,7 @@ namespace UnityEngine
         }
         static void Set(string k, string v) { Data[k] = v; Save(); }
         public static string GetString(string k, string d = "") { string v; return Data.TryGetValue(k, out v) ? v : d; }
-        public static void SetString(string k, string v) { Set(k, v); }
+        public static void SetString(string k, string v) { Set(k, v ?? ""); }
         public static bool HasKey(string k) { return Data.ContainsKey(k); }
     }
 

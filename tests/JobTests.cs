@@ -231,6 +231,9 @@ namespace Tests
             Assert.True(p.Until(() => Time.timeScale == 1f && Active("UI/PlayUI") && !Active("UI/Tutorial"), 30));
             Assert.False(Active("UI/Tutorial"));
             Assert.True(Active("UI/PlayUI"));
+            Ready().Do("click UI/RedyUI/Buttons/TutorialButton TutorialButton", "wait 0.5");
+            Assert.True(Active("UI/Tutorial"));
+            Assert.False(Active("UI/RedyUI"));
         }
     }
 }

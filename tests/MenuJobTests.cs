@@ -14,7 +14,10 @@ namespace Tests
         [Fact]
         public void CharacterSelect()
         {
-            var p = Ready().Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1");
+            var p = Ready().Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1", "click UI/SelectUI/SelectBackButton pushSelectBack", "wait 1");
+            Assert.False(Active("UI/SelectUI"));
+            Assert.True(Active("UI/RedyUI"));
+            p.Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1");
             Assert.True(Active("UI/SelectUI"));
             int coins = Coins;
             p.Do("click " + Flora + "SellButton/SellButton_Gold pushSellGoldButton");
@@ -40,6 +43,7 @@ namespace Tests
             var p = Ready("Tutorial", "True", "Gem", "20").Do("click UI/RedyUI/Buttons/ShopButton SellWindowOn UI/RedyUI", "wait 0.5");
             Assert.True(Active("UI/SellUI/Shop"));
             Assert.False(Active("UI/RedyUI"));
+            Assert.Contains("[store] IAB service started", Host.Log);
             int coins = Coins;
             p.Do("click UI/SellUI/Shop/Gold_1000 OnClick");
             Assert.Equal("Gx1000", Label("UI/SellUI/Popup/Title"));
@@ -118,7 +122,7 @@ namespace Tests
             Assert.True(Active("UI/RedyUI"));
             p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay", "click UI/PlayUI/StopButton pushStop", "wait 0.5");
             Assert.Equal("sound_off", Find("UI/PlayUI/StopWindow/BGM").GetComponent<UISprite>().spriteName);
-            p.Do("click UI/PlayUI/StopWindow PushBGM");
+            p.Do("click UI/PlayUI/StopWindow/BGM PushBGM");
             Assert.Equal("sound_on", Find("UI/PlayUI/StopWindow/BGM").GetComponent<UISprite>().spriteName);
             Assert.False(GM.GetComponent<AudioSource>().mute);
         }
@@ -217,8 +221,9 @@ namespace Tests
         public void ServerRewardButton()
         {
             var p = Ready().Do("click UI/RedyUI/Buttons/PlayButton pushPlay").Stick(-0.5f).Do("wait 5");
-            var button = Get<global::ServerRewardButton>();
-            button.EnableButton("event-1", 500, 3);
+            Assert.False(Active("UI/GameOverUI/ServerReward/Reward"));
+            Assert.Throws<System.ArgumentException>(() => p.Do("click UI/GameOverUI/ServerReward/Button GetReward"));
+            p.Do("click UI/GameOverUI/ServerReward EnableButton event-1 500 3");
             Assert.Equal("G X 500\nJ X 3", Label("UI/GameOverUI/ServerReward/Reward"));
             int coins = Coins;
             p.Do("click UI/GameOverUI/ServerReward/Button GetReward");

@@ -63,6 +63,11 @@ namespace Tests
             Assert.Equal("1", Label(view + "Bar_1/Score"));
             p.Do("click UI/RankingUI/RankingWindow/ExitButton RankingWindowOff", "wait 0.5");
             Assert.True(Active("UI/RedyUI"));
+            p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay").Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/RankingButton GameOver_RankingWindowOn", "wait 0.5");
+            Assert.Equal("Bob", Label(view + "Bar_1/ID"));
+            p.Do("click UI/RankingUI/RankingWindow/ExitButton RankingWindowOff", "wait 0.5");
+            Assert.True(Active("UI/GameOverUI/Score_1"));
+            Assert.False(Active("UI/RankingUI/RankingWindow"));
         }
 
         [Fact]
@@ -74,11 +79,12 @@ namespace Tests
             Assert.Equal("1", Saved("RewardList_Vesion"));
             Assert.Equal("5", Saved("RewardListBar_Count"));
             Assert.Equal("J X 100", Label("UI/RankingUI/SeasonDetail/Grid/RewardBar(Clone)/Gem"));
-            p.Do("key escape", "wait 0.5");
+            p.Do("click UI/RankingUI/SeasonDetail/ExitButton SeasonDetailPopupOff", "wait 0.5");
             Assert.False(Active("UI/RankingUI/SeasonDetail"));
             p.Do("wait 0.5", "click UI/RankingUI/RankingWindow/SeasonButton SeasonDetailPopupOn", "wait 0.5");
             Assert.Equal(5, Find("UI/RankingUI/SeasonDetail/Grid").transform.childCount);
             p.Do("key escape", "wait 0.5");
+            Assert.False(Active("UI/RankingUI/SeasonDetail"));
 
             server.Handle("ScoreComboUpdate", new Dictionary<string, string> { { "userid", "Alice" }, { "playcharacter", "0" }, { "score", "10" }, { "combo", "1" } });
             int coins = int.Parse(Saved("Coin"));
