@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A flying enemy (tag "enemy_fly"): once set on a hero it flies at him. In the tutorial it cannot kill.
+/// A flying enemy (tag "enemy_fly"): once set on a hero it flies at him until it reaches him. In the tutorial it cannot kill.
 /// </summary>
 public class enemy_fly : MonoBehaviour {
 	public float _Speed = 2.0f;
@@ -19,6 +19,11 @@ public class enemy_fly : MonoBehaviour {
 		if(_Target == null)
 			return;
 		transform.position = Vector3.MoveTowards(transform.position, new Vector3(_Target.transform.position.x, _Target.transform.position.y, transform.position.z), _Speed * Time.deltaTime);
+	}
+
+	void OnTriggerEnter2D(Collider2D coll) {
+		if(_Target != null && coll.gameObject == _Target.gameObject)
+			fly_end();
 	}
 
 	public void fly_end() {

@@ -37,6 +37,10 @@ namespace Start
             Host.ClipEvent("Hand", "", 0.5f, "Down");
             Host.ClipEvent("FireMonster", "", 1.0f, "Shoot");
             Host.ClipEvent("Meteor", "", 1.0f, "Quake");
+            Host.ClipEvent("Skull", "Damage_Trigger", 1.0f, "endSkill");
+            // the gold box and the luck bag drop onto the next block as they come (their CMoveBy plays that clip)
+            Host.ClipEvent("GoldBox", "", 0f, "run");
+            Host.ClipEvent("LuckBag", "", 0f, "run");
             Host.SpineEvent("light_on", 0.5f, "end");
             Host.SpineEvent("perfectainfont_ani", 0.3f, "end");
             Host.SpineEvent("buff", 0.5f, "end");
@@ -209,8 +213,16 @@ namespace Start
                         return s;
                     });
                 }
-                if (pc is Hook) ((Hook)pc).GlodBox = Prefab(() => { var g = Go("GoldBox", typeof(GoldBox), typeof(Animator), typeof(AudioSource)); g.Art(60, 60); g.Box(0.6f, 0.6f); return g; });
-                if (pc is ChunYang) ((ChunYang)pc).LuckBag = Prefab(() => { var g = Go("LuckBag", typeof(GoldBox), typeof(Animator), typeof(AudioSource)); g.Art(60, 60); g.Box(0.6f, 0.6f); return g; });
+                GameObject Box(string n) => Prefab(() =>
+                {
+                    var g = Go(n, typeof(GoldBox), typeof(Animator), typeof(AudioSource), typeof(CMoveBy));
+                    g.Art(60, 60);
+                    g.Box(0.6f, 0.6f);
+                    g.C<CMoveBy>().setting(Vector3.down * 7.66f, 0.5f);
+                    return g;
+                });
+                if (pc is Hook) ((Hook)pc).GlodBox = Box("GoldBox");
+                if (pc is ChunYang) ((ChunYang)pc).LuckBag = Box("LuckBag");
                 if (pc is Heath)
                 {
                     ((Heath)pc).Wood = Prefab(() => Go("Wood"));
@@ -294,7 +306,8 @@ namespace Start
             gm.UI = ui;
             gm.Blind = Prefab(() => Go("Blind", typeof(Blind), typeof(Animator)));
             gm.Blind2 = Prefab(() => Go("Blind_2", typeof(CMoveBy)).At(0, 0, -8));
-            GameObject Fish(int n) => Prefab(() => { var f = Go("Fish_" + n, typeof(Animator), typeof(Fish)).Tag("enemy"); f.Box(0.5f, 0.5f); f.C<Fish>()._Ani = f.C<Animator>(); return f; });
+            // a fish leaps from the water at the block's foot up to where the hero walks: its box spans the leap
+            GameObject Fish(int n) => Prefab(() => { var f = Go("Fish_" + n, typeof(Animator), typeof(Fish)).Tag("enemy"); f.Box(0.5f, 4f, 0, 2f); f.C<Fish>()._Ani = f.C<Animator>(); return f; });
             gm.stage1_Fishs = new[] { Fish(1), Fish(2), Fish(3) };
             gm.stage2_Fishs = new[] { Fish(4), Fish(5), Fish(6) };
             gm.stage3_Fishs = new[] { Fish(7), Fish(8), Fish(9) };
@@ -310,15 +323,17 @@ namespace Start
             gm.Enemy_Fly = new[] { Enemy("arrow", "enemy_fly", typeof(enemy_fly), 4, 3.5f), Enemy("bee", "enemy_fly", typeof(enemy_fly), 4, 3.8f) };
             gm.Stage4_SnowMan = Prefab(() =>
             {
-                var s = Go("SnowMan", typeof(Animator)).Tag("FireMonster").At(5, 3.5f, -3);
+                var s = Go("SnowMan", typeof(Animator)).Tag("FireMonster").At(3, 0, -3);
                 Go(s, "snowball", typeof(enemy_fly)).Tag("enemy_fly").Box(0.4f, 0.4f);
+                s.GetComponentInChildren<enemy_fly>()._Speed = 5;
                 return s;
             });
             gm.Stage5_FireMonster = Prefab(() =>
             {
-                var s = Go("FireMonster", typeof(Animator), typeof(FireMonster)).Tag("FireMonster").At(5, 3.5f, -3);
+                var s = Go("FireMonster", typeof(Animator), typeof(FireMonster)).Tag("FireMonster").At(3, 0, -3);
                 s.C<FireMonster>()._Ani = s.C<Animator>();
                 Go(s, "FireBall_Ani", typeof(enemy_fly)).Tag("enemy_fly").Box(0.4f, 0.4f);
+                s.GetComponentInChildren<enemy_fly>()._Speed = 5;
                 return s;
             });
             gm.Stage5_Meteor = Prefab(() =>

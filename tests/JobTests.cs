@@ -89,12 +89,29 @@ namespace Tests
             p.Do("wait 1");
             Assert.Equal(coins + 3, Coins);
             Assert.Equal(gems + 1, Gems);
-            var arrow = (GameObject)Object.Instantiate(GM.Enemy_Fly[0]);
-            arrow.transform.position = GM.PC.transform.position + Vector3.right * 3 + Vector3.up * 0.5f;
-            arrow.GetComponent<enemy_fly>().fly_setting(GM.PC);
-            p.Do("wait 3");
+            // a hero who stops lets the bee pass: its flight ends at him, and he walks on to the next stick
+            p.Stick(0.5f).Do("wait 1.1", "press");
+            var bee = Fly(GM.Enemy_Fly[1], 0.8f);
+            p.Do("wait 1", "release", "wait 2").Stick(0.5f).Do("wait 1.2");
+            Assert.True(bee == null);
+            Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
+            // a hero who does not stop dies of what meets him: a bee, a fish's leap, a snowball (stage 4), a fireball (stage 5)
+            Assert.Equal("GameOver_Bee", Death(q => Fly(GM.Enemy_Fly[1], 3)));
+            Assert.Equal("GameOver_Fish", Death(q => q.InGap(GM.stage1_Fishs[0])));
+            Assert.Equal("GameOver_Snow", Death(q => GM.StageChange(3), true));
+            Assert.Equal("GameOver_Fire", Death(q => { GM.StageChange(4); q.Do("seed 3"); }, true)); // under seed 3 stage 5 sends the fire monster, not the meteor
+        }
+
+        /// <summary>A new run meets the hazard, then lays a good stick (an enemy set to fly as it lands, when asked); the cause of death.</summary>
+        static string Death(System.Action<Player> hazard, bool flyingEnemy = false)
+        {
+            var p = Ready().Do("click UI pushPlay", "wait 0.5");
+            hazard(p);
+            p.Stick(0.5f);
+            GM._Enemy_Fly_Check = flyingEnemy;
+            p.Do("wait 4");
             Assert.True(Active("UI/GameOverUI"));
-            Assert.Equal("GameOver_Arrow", Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName);
+            return Cause;
         }
 
         [Fact]
@@ -120,17 +137,13 @@ namespace Tests
         {
             var p = Ready("Tutorial", "True", "Character", hero.ToString(), Scenes.Heroes[hero], "True", Scenes.Heroes[hero] + "_Level", "2");
             Assert.Equal(2, GM.PC.Level);
+            bool goesOn = hero == 2 || hero == 3 || hero == 5 || hero == 6 || hero == 8 || hero == 9;
             if (hero == 1 || hero == 6 || hero == 8)
             {
-                // these heroes use a full gauge as they come on: chosen anew from the select screen
+                // these heroes use a full gauge as they come on: chosen anew from the select screen; Tolphine and Tina disarm the fish
                 p.Do("click UI pushSelect", "wait 1", "click UI/SelectUI/CharacterPanel/" + Scenes.Heroes[hero] + "/Character_Data pushStart", "wait 0.6");
                 GM.PC.Gage = 1;
-                if (hero != 1)
-                {
-                    var fish = (GameObject)Object.Instantiate(GM.stage1_Fishs[0]);
-                    fish.transform.position = new Vector3(20, 0, 0);
-                }
-                p.Do("wait 1.5");
+                if (hero != 1) p.InGap(GM.stage1_Fishs[0]);
             }
             else
             {
@@ -139,15 +152,25 @@ namespace Tests
                 if (hero == 4 || hero == 7) p.Stick(-0.5f).Do("wait 2");
                 else if (hero == 3 || hero == 5)
                 {
-                    p.Stick(0.5f).Do("wait 1");
-                    var fish = (GameObject)Object.Instantiate(GM.stage1_Fishs[0]);
-                    fish.transform.position = GM.PC.transform.position + Vector3.right * 0.5f + Vector3.up * 0.5f;
+                    // Skull and Heath answer a bee's hit with their skill
+                    p.Stick(0.5f).Until(() => GM.PC.CharacterMove.trigger, 3);
+                    Fly(GM.Enemy_Fly[1], 0.5f);
                     p.Do("wait 0.5");
                 }
                 else p.Stick(0.5f);
             }
             Assert.True(p.Until(() => Object.FindObjectsOfType<Skill_E>().Any(e => e.GetComponent<SkeletonAnimation>().initialSkinName == skin), 5));
             Assert.False(Active("UI/GameOverUI"));
+            if (goesOn)
+            {
+                // the run goes on: the next stick lands; the hero walks past the fish the skill disarmed, or to the gold box
+                // (Hook) or luck bag (ChunYang) that dropped on the next block, and picks it up
+                int coins = Coins;
+                Assert.True(p.Stick(0.3f).Until(() => GM.PresentState == GameManager.GameState.CharacterState, 3));
+                p.Do("wait 2");
+                if (hero == 6 || hero == 8) Assert.False(Active("UI/GameOverUI"));
+                if (hero == 2 || hero == 9) Assert.True(Coins - coins >= 10);
+            }
         }
 
         [Fact]

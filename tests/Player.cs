@@ -54,11 +54,17 @@ namespace Tests
         public static int Coins { get { return int.Parse(Saved("Coin")); } }
         public static int Gems { get { return int.Parse(Saved("Gem")); } }
 
+        /// <summary>The blocks stand still and the game waits for a stick.</summary>
+        static bool Standing
+        {
+            get { return GM.PresentState == GameManager.GameState.StickState && !GM.NextBlock.GetComponent<CMoveBy>().trigger && !GM.PresentBlock.GetComponent<CMoveBy>().trigger; }
+        }
+
         /// <summary>Holds until the stick reaches the next block at (0 = near edge, 0.5 = centre, 1 = far edge), as a player watching it.</summary>
         public Player Stick(float at)
         {
             GameManager gm = GameManager.GetInstance();
-            for (int i = 0; i < 100 && (gm.PresentState != GameManager.GameState.StickState || gm.NextBlock.GetComponent<CMoveBy>().trigger || !gm.inputTrigger); i++) Do("wait 0.1");
+            for (int i = 0; i < 100 && !(Standing && gm.inputTrigger); i++) Do("wait 0.1");
             var block = gm.NextBlock.GetComponent<BoxCollider2D>();
             float edge = gm.PresentBlock.transform.position.x + gm.PresentBlock.GetComponent<SpriteRenderer>().sprite.texture.width / 200f;
             float length = gm.NextBlock.transform.position.x - block.size.x / 2 + block.size.x * at - edge;
@@ -66,6 +72,29 @@ namespace Tests
             for (int i = 0; i < 3000 && (gm.PresentStick == null || gm.PresentStick.GetComponent<BoxCollider2D>().size.y < length); i++) Host.Step(1f / 300);
             return Do("release");
         }
+
+        /// <summary>Once the blocks stand, puts a hazard in the middle of the gap, at the block's foot, as GameManager.MakeEnemy places a fish.</summary>
+        public GameObject InGap(GameObject prefab)
+        {
+            Until(() => Standing, 10);
+            var hazard = (GameObject)UnityEngine.Object.Instantiate(prefab);
+            hazard.transform.parent = GM.PresentBlock.transform;
+            hazard.transform.localPosition = new Vector2((GM.NextBlock.transform.position.x - GM.PresentBlock.transform.position.x) / 2, -0.8f);
+            return hazard;
+        }
+
+        /// <summary>A flying enemy set on the hero from the given offset, as GameManager.MakeEnemy_Fly sets one.</summary>
+        public static GameObject Fly(GameObject prefab, float right, float up = 0.5f)
+        {
+            var fly = (GameObject)UnityEngine.Object.Instantiate(prefab);
+            fly.transform.parent = GM.PresentBlock.transform;
+            fly.transform.position = GM.PC.transform.position + Vector3.right * right + Vector3.up * up;
+            fly.GetComponent<enemy_fly>().fly_setting(GM.PC);
+            return fly;
+        }
+
+        /// <summary>What the game-over window names as the cause of death.</summary>
+        public static string Cause { get { return Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName; } }
 
         /// <summary>Runs frames until the condition holds, for at most the given seconds; true when it held.</summary>
         public bool Until(System.Func<bool> condition, float seconds)
