@@ -28,7 +28,7 @@ public class TimeTest : MonoBehaviour {
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             SocketAsyncEventArgs sArgs = new SocketAsyncEventArgs { RemoteEndPoint = ipEndPoint };
             // Completion callbacks run on socket worker threads, not Unity's main thread.
-            sArgs.Completed += delegate(object sender, SocketAsyncEventArgs e)
+            EventHandler<SocketAsyncEventArgs> connected = delegate(object sender, SocketAsyncEventArgs e)
             {
                 if (e.SocketError == SocketError.Success)
                 {
@@ -36,7 +36,7 @@ public class TimeTest : MonoBehaviour {
                     sendArgs.Completed += sArgs_Completed;
                     sendArgs.SetBuffer(ntpData, 0, ntpData.Length);
                     sendArgs.UserToken = ntpData;
-                    socket.SendAsync(sendArgs);
+                    if (!socket.SendAsync(sendArgs)) sArgs_Completed(socket, sendArgs);
                 }
                 else
                 {
@@ -45,8 +45,10 @@ public class TimeTest : MonoBehaviour {
 
                 
             };
+            sArgs.Completed += connected;
 
-            socket.ConnectAsync(sArgs);
+            // A call that completes at once returns false and raises no Completed: its handler runs here.
+            if (!socket.ConnectAsync(sArgs)) connected(socket, sArgs);
         }
 
         private void sArgs_Completed(object sender, SocketAsyncEventArgs e)
@@ -59,7 +61,7 @@ public class TimeTest : MonoBehaviour {
                 // The receive reuses the request buffer, so the reply overwrites it in place.
                 // Reading receiveData therefore reads the reply.
                 rArgs.SetBuffer(receiveData, 0, receiveData.Length);
-                rArgs.Completed += delegate(object o, SocketAsyncEventArgs a)
+                EventHandler<SocketAsyncEventArgs> received = delegate(object o, SocketAsyncEventArgs a)
                 {
                     if (a.SocketError == SocketError.Success)
                     {
@@ -89,8 +91,9 @@ public class TimeTest : MonoBehaviour {
                         Debug.Log("Receive_Error!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
                     }
                 };
+                rArgs.Completed += received;
 
-                socket.ReceiveAsync(rArgs);
+                if (!socket.ReceiveAsync(rArgs)) received(socket, rArgs);
             }
             else
             {

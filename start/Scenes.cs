@@ -22,7 +22,7 @@ namespace Start
             Host.RegisterScene("Intro", Intro);
             Host.RegisterScene("Game", Game);
             // what the clips would call: object name, parameter set ("" = on enable), after seconds, method
-            Host.ClipEvent("CI", "", 2.0f, "AniEnd");
+            Host.ClipEvent("CI", "", 2.2f, "AniEnd");
             Host.ClipEvent("Intro", "Start_Trigger", 1.0f, "StartEnd");
             Host.ClipEvent("Intro", "Next_Trigger", 1.0f, "Change");
             Host.ClipEvent("Intro", "Game_Trigger", 0.5f, "GameCall");
@@ -835,9 +835,13 @@ namespace Start
             var equipment = Go(inventory, "Equipment", typeof(EquipItems));
             equipment.C<EquipItems>().itemIDs = new[] { 0, 1 };
             Go(inventory, "RandomButton", typeof(EquipRandomItem)).C<EquipRandomItem>().equipment = equipment.C<InvEquipment>();
-            var slot = Go(inventory, "WeaponSlot", typeof(UIEquipmentSlot)).C<UIEquipmentSlot>();
-            slot.equipment = equipment.C<InvEquipment>();
-            slot.slot = InvBaseItem.Slot.Weapon;
+            foreach (var kind in new[] { InvBaseItem.Slot.Weapon, InvBaseItem.Slot.Shield, InvBaseItem.Slot.Boots })
+            {
+                var slot = Go(inventory, kind + "Slot", typeof(UIEquipmentSlot), typeof(BoxCollider)).C<UIEquipmentSlot>();
+                slot.equipment = equipment.C<InvEquipment>();
+                slot.slot = kind;
+                slot.label = Label(slot.gameObject, "Label");
+            }
             Go(gui.GameOverUI, "ServerReward", typeof(ServerRewardButton));
             var srb = C<ServerRewardButton>(gui.GameOverUI, "ServerReward");
             srb._RewardLabel = Label(srb.gameObject, "Reward");

@@ -1,5 +1,6 @@
 // Stand-in for NGUI (the UI plug-in): widgets hold what the game sets and reads; the inventory example
-// classes (InvDatabase, InvBaseItem, InvGameItem, InvEquipment) equip, get and replace items by slot for real.
+// classes (InvDatabase, InvBaseItem, InvGameItem, InvEquipment) equip, get and replace items by slot for real,
+// and an item slot shows its item and swaps it with the one held in hand.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,10 +52,19 @@ public static class NGUITools
     }
 }
 
+/// <summary>Shows the observed item's name on its label; a click swaps the item held in hand with the slot's.</summary>
 public abstract class UIItemSlot : MonoBehaviour
 {
+    public UILabel label;
+    static InvGameItem held;
     protected abstract InvGameItem observedItem { get; }
     protected abstract InvGameItem Replace(InvGameItem item);
+    protected void OnClick() { held = Replace(held); }
+    void Update()
+    {
+        InvGameItem item = observedItem;
+        if (label != null) label.text = item == null ? "" : item.baseItem.name;
+    }
 }
 
 public class InvBaseItem

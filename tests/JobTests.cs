@@ -14,8 +14,11 @@ namespace Tests
         [Fact]
         public void Launch()
         {
+            // the logo clip outlasts TestCheck's 2 s, so a date check that reloads the Logo is not outrun
             var p = new Player("Tutorial", "True");
             p.Do("wait 2.1");
+            Assert.Equal("Logo", Host.SceneName);
+            p.Do("wait 0.2");
             Assert.Equal("Intro", Host.SceneName);
             p.Do("wait 1.5", "tap", "wait 1");
             Assert.Equal("Game", Host.SceneName);

@@ -31,9 +31,27 @@ namespace Tests
         [Fact]
         public void NetworkTime()
         {
-            new Player().Do("wait 0.5");
-            Assert.Contains(Host.Log, l => l.StartsWith("[exception] TimeTest.Start") && l.Contains("SocketException"));
-            Assert.Contains("[log] ", Host.Log);
+            // the time server's page comes from a server on this machine, which the proxy setting leads the request to
+            const string page = "Fri, 18 Dec 2026 12:00:00 GMT";
+            var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            string asked = null;
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var client = server.AcceptTcpClient())
+                {
+                    var reader = new System.IO.StreamReader(client.GetStream());
+                    asked = reader.ReadLine();
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n" + page);
+                    client.GetStream().Write(answer, 0, answer.Length);
+                }
+            });
+            Program.Setting("proxy", "http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port);
+            var p = new Player();
+            Assert.True(p.UntilReal(() => Host.Log.Contains("[log] " + page), 12));
+            Assert.StartsWith("GET http://time.windows.com/", asked);
+            server.Stop();
         }
 
         [Fact]
@@ -107,11 +125,15 @@ namespace Tests
         {
             var p = Ready();
             var equipment = Find("Inventory/Equipment").GetComponent<InvEquipment>();
-            Assert.Equal("Sword", equipment.GetItem(InvBaseItem.Slot.Weapon).baseItem.name);
+            Assert.Equal("Sword", Label("Inventory/WeaponSlot/Label"));
             Assert.Equal("Shield", equipment.GetItem(InvBaseItem.Slot.Shield).baseItem.name);
             Assert.Null(Find("Inventory/Equipment").GetComponent<EquipItems>());
             for (int i = 0; i < 20; i++) p.Do("click Inventory/RandomButton OnClick");
-            Assert.NotNull(equipment.GetItem(InvBaseItem.Slot.Boots));
+            Assert.Equal("Boots", Label("Inventory/BootsSlot/Label"));
+            // a click takes the slot's item in hand; the next slot clicked swaps it with its own
+            p.Do("click Inventory/WeaponSlot OnClick", "click Inventory/ShieldSlot OnClick");
+            Assert.Equal("", Label("Inventory/WeaponSlot/Label"));
+            Assert.Equal("Sword", Label("Inventory/ShieldSlot/Label"));
         }
     }
 }
