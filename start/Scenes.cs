@@ -760,7 +760,7 @@ namespace Start
             hand.C<FairyTutorialHand>()._TutorialHand = Go(hand, "Hand");
             fm.TargetFairy._Hand = hand.C<FairyTutorialHand>();
             var window = fm.FairyWindow = Go(ui, "FairyWindow", typeof(CMoveBy), typeof(Fairy_Back)).Off();
-            window.C<Fairy_Back>()._Play = play.transform.Find("StopButton").GetComponent<Play_Back>();
+            window.C<Fairy_Back>()._Play = gui.StopButton.GetComponent<Play_Back>();
             UISprite(window, "Mark");
             fm._ADLabel = Label(Button(window, "ADButton", fm.gameObject), "Label");
             fm._NomalLabel = Label(Button(window, "NomalButton", fm.gameObject), "Label");
