@@ -33,7 +33,7 @@ namespace Tests
             Assert.Matches("^[1-9][0-9]*M$", Label("UI/PlayUI/ScoreLabel"));
             p.Stick(-0.5f).Do("wait 5");
             Assert.True(Active("UI/GameOverUI"));
-            Assert.Equal("GameOver_Water", Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName);
+            Assert.Equal("GameOver_Water", Cause);
         }
 
         [Fact]
