@@ -41,6 +41,7 @@ namespace Start
             // the gold box and the luck bag drop onto the next block as they come (their CMoveBy plays that clip)
             Host.ClipEvent("GoldBox", "", 0f, "run");
             Host.ClipEvent("LuckBag", "", 0f, "run");
+            for (int n = 1; n <= 9; n++) Host.ClipEvent("Fish_" + n, "", 0f, "run"); // the fish's leap (its CJumpRepeat)
             Host.SpineEvent("light_on", 0.5f, "end");
             Host.SpineEvent("perfectainfont_ani", 0.3f, "end");
             Host.SpineEvent("buff", 0.5f, "end");
@@ -306,8 +307,8 @@ namespace Start
             gm.UI = ui;
             gm.Blind = Prefab(() => Go("Blind", typeof(Blind), typeof(Animator)));
             gm.Blind2 = Prefab(() => Go("Blind_2", typeof(CMoveBy)).At(0, 0, -8));
-            // a fish leaps from the water at the block's foot up to where the hero walks: its box spans the leap
-            GameObject Fish(int n) => Prefab(() => { var f = Go("Fish_" + n, typeof(Animator), typeof(Fish)).Tag("enemy"); f.Box(0.5f, 4f, 0, 2f); f.C<Fish>()._Ani = f.C<Animator>(); return f; });
+            // a fish leaps from the water at the block's foot up through the hero's path and falls back, again and again
+            GameObject Fish(int n) => Prefab(() => { var f = Go("Fish_" + n, typeof(Animator), typeof(Fish), typeof(CJumpRepeat)).Tag("enemy"); f.Box(0.5f, 0.5f); f.C<CJumpRepeat>().setting(4.5f); f.C<Fish>()._Ani = f.C<Animator>(); return f; });
             gm.stage1_Fishs = new[] { Fish(1), Fish(2), Fish(3) };
             gm.stage2_Fishs = new[] { Fish(4), Fish(5), Fish(6) };
             gm.stage3_Fishs = new[] { Fish(7), Fish(8), Fish(9) };

@@ -98,7 +98,15 @@ namespace Tests
             p.Do("wait 1", "release", "wait 2").Stick(0.5f).Do("wait 1.2");
             Assert.True(bee == null);
             Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
-            // a hero who does not stop dies of what meets him: a bee, a fish's leap, a snowball (stage 4), a fireball (stage 5)
+            // a fish leaps and falls back: a hero who stops before it while it is up and walks on once it has fallen passes it
+            var q = Ready().Do("click UI pushPlay", "wait 0.5");
+            var fish = q.InGap(GM.stage1_Fishs[0]);
+            q.Stick(0.5f).Until(() => GM.PC.CharacterMove.trigger, 3);
+            q.Do("press");
+            Assert.True(q.Until(() => fish.transform.localPosition.y > 3, 4) && q.Until(() => fish.transform.localPosition.y < 0, 4));
+            q.Do("release", "wait 2").Stick(0.5f).Do("wait 1.2");
+            Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
+            // a hero who does not stop dies of what meets him: a bee, a fish up in its leap, a snowball (stage 4), a fireball (stage 5)
             Assert.Equal("GameOver_Bee", Death(q => Fly(GM.Enemy_Fly[1], 3)));
             Assert.Equal("GameOver_Fish", Death(q => q.InGap(GM.stage1_Fishs[0])));
             Assert.Equal("GameOver_Snow", Death(q => GM.StageChange(3), true));
