@@ -42,6 +42,8 @@ namespace Start
             Host.ClipEvent("GoldBox", "", 0f, "run");
             Host.ClipEvent("LuckBag", "", 0f, "run");
             for (int n = 1; n <= 9; n++) Host.ClipEvent("Fish_" + n, "", 0f, "run"); // the fish's leap (its CJumpRepeat)
+            // a stopped cannon's jet ends
+            foreach (string c in new[] { "WaterCannon_4", "WaterCannon_5" }) Host.ClipEvent(c, "Stop_Trigger", 0f, go => go.transform.Find("watercannon_sub_2").gameObject.SetActive(false));
             Host.SpineEvent("light_on", 0.5f, "end");
             Host.SpineEvent("perfectainfont_ani", 0.3f, "end");
             Host.SpineEvent("buff", 0.5f, "end");
@@ -321,7 +323,9 @@ namespace Start
             });
             gm.stage4_WaterCannon = Cannon("WaterCannon_4");
             gm.stage5_WaterCannon = Cannon("WaterCannon_5");
-            gm.Enemy_Fly = new[] { Enemy("arrow", "enemy_fly", typeof(enemy_fly), 4, 3.5f), Enemy("bee", "enemy_fly", typeof(enemy_fly), 4, 3.8f) };
+            // set off as the walk begins, an arrow or a bee meets a hero who walks on before his walk ends
+            gm.Enemy_Fly = new[] { Enemy("arrow", "enemy_fly", typeof(enemy_fly), 2.5f, 1f), Enemy("bee", "enemy_fly", typeof(enemy_fly), 2.5f, 1.5f) };
+            foreach (GameObject e in gm.Enemy_Fly) e.C<enemy_fly>()._Speed = 6;
             gm.Stage4_SnowMan = Prefab(() =>
             {
                 var s = Go("SnowMan", typeof(Animator)).Tag("FireMonster").At(3, 0, -3);

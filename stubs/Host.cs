@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Host
     {
         internal class Timed { public MonoBehaviour owner; public string method; public float at; public Action action; }
-        class Clip { public string obj, param, method; public float after; }
+        class Clip { public string obj, param, method; public float after; public Action<GameObject> curve; }
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -43,6 +43,11 @@ namespace UnityEngine
         public static void ClipEvent(string objectName, string param, float after, string method)
         {
             clips.Add(new Clip { obj = objectName, param = param, after = after, method = method });
+        }
+        /// <summary>What a clip's curves set on the object (a child's active flag...), after seconds.</summary>
+        public static void ClipEvent(string objectName, string param, float after, Action<GameObject> curve)
+        {
+            clips.Add(new Clip { obj = objectName, param = param, after = after, curve = curve });
         }
         public static void SpineEvent(string animation, float after, string eventName)
         {
@@ -299,7 +304,12 @@ namespace UnityEngine
         {
             string name = go.name.Replace("(Clone)", "");
             foreach (Clip c in clips.Where(c => c.obj == name && c.param == param).ToList())
-                After(c.after, () => { if (go != null) go.SendMessage(c.method, null, SendMessageOptions.DontRequireReceiver); });
+                After(c.after, () =>
+                {
+                    if (go == null) return;
+                    if (c.curve != null) c.curve(go);
+                    else go.SendMessage(c.method, null, SendMessageOptions.DontRequireReceiver);
+                });
         }
 
         internal static void FireSpine(SkeletonAnimation sa, string animation, int play)

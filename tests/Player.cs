@@ -73,13 +73,13 @@ namespace Tests
             return Do("release");
         }
 
-        /// <summary>Once the blocks stand, puts a hazard in the middle of the gap, at the block's foot, as GameManager.MakeEnemy places a fish.</summary>
-        public GameObject InGap(GameObject prefab)
+        /// <summary>Once the blocks stand, puts a hazard in the middle of the gap, as GameManager.MakeEnemy places a fish (at the block's foot) or a cannon (y 1).</summary>
+        public GameObject InGap(GameObject prefab, float y = -0.8f)
         {
             Until(() => Standing, 10);
             var hazard = (GameObject)UnityEngine.Object.Instantiate(prefab);
             hazard.transform.parent = GM.PresentBlock.transform;
-            hazard.transform.localPosition = new Vector2((GM.NextBlock.transform.position.x - GM.PresentBlock.transform.position.x) / 2, -0.8f);
+            hazard.transform.localPosition = new Vector2((GM.NextBlock.transform.position.x - GM.PresentBlock.transform.position.x) / 2, y);
             return hazard;
         }
 
