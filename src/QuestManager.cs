@@ -47,7 +47,8 @@ public class QuestManager : MonoBehaviour{
 
 		for(int i=0;i<Quests.Length;i++)
 		{
-			Quests[i].ResetQuest();
+			for(Quest quest = Quests[i]; quest != null; quest = quest._NextQuest)
+				quest.ResetQuest();
 		}
 	}
 	
@@ -82,7 +83,10 @@ public class QuestManager : MonoBehaviour{
 
 	public void SetQuest(int index, int count)
 	{
-		Quests[index].AddCount(count);
+		Quest quest = Quests[index];
+		while(quest._NextQuest != null && quest.isFull() && !quest.isReward())
+			quest = quest._NextQuest;
+		quest.AddCount(count);
 	}
 
 	public void SetMasterQuest(int index, int count)

@@ -66,9 +66,12 @@ namespace Tests
         [Fact]
         public void Quests()
         {
-            var p = Ready("Tutorial", "True", "QuestTime", "1999-01-01", "Day_Play", "4", "Day_Distance", "500", "Day_DistanceReward", "False");
+            var p = Ready("Tutorial", "True", "QuestTime", "1999-01-01", "Day_Play", "4", "Day_Distance", "500", "Day_DistanceReward", "False",
+                "Day_Distance_2", "1000", "Day_Distance_2Reward", "True");
             Assert.Equal("0", Saved("Day_Play"));
             Assert.Equal("0", Saved("Day_Distance"));
+            Assert.Equal("0", Saved("Day_Distance_2")); // a new day starts the next quest again too
+            Assert.Equal("False", Saved("Day_Distance_2Reward"));
             p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay");
             Assert.Equal("1", Saved("Day_Play"));
             Syverio_DataManager.Shard.Save_Data("Day_Distance", "500");
@@ -81,6 +84,17 @@ namespace Tests
             Assert.Equal("True", Saved("Day_DistanceReward"));
             Assert.True(Active("UI/QuestWindow/Present/Quest_1/Day_Distance_2"));
             Assert.False(Active("UI/QuestWindow/Present/Quest_1/Day_Distance"));
+            // the next quest shown is the one the runs fill, and it pays once
+            p.Do("click UI/QuestWindow/Present/ExitButton OffQuestWindow", "wait 0.5", "click UI/RedyUI/Buttons/PlayButton pushPlay");
+            Syverio_DataManager.Shard.Save_Data("Day_Distance_2", "999");
+            p.Stick(0.5f).Do("wait 4").Stick(-0.5f).Do("wait 5", "click UI/GameOverUI/Score_1/HomeButton pushHome", "wait 1");
+            Assert.Equal("500", Saved("Day_Distance"));
+            Assert.True(int.Parse(Saved("Day_Distance_2")) > 1000);
+            p.Do("click UI/RedyUI/Buttons/QuestButton OnQuestWindow", "wait 0.5");
+            coins = Coins;
+            p.Do("click UI/QuestWindow/Present/Quest_1/Day_Distance_2/Button GetReward");
+            Assert.Equal(coins + 600, Coins);
+            Assert.Throws<System.ArgumentException>(() => p.Do("click UI/QuestWindow/Present/Quest_1/Day_Distance_2/Button GetReward"));
             p.Do("click UI/QuestWindow/Present/MasterButton MasterOn");
             Assert.True(Active("UI/QuestWindow/Present/Quest_2"));
             p.Do("click UI/QuestWindow/Present/ExitButton OffQuestWindow", "wait 0.5");
