@@ -92,9 +92,12 @@ namespace Tests
             p.Do("wait 1");
             Assert.Equal(coins + 3, Coins);
             Assert.Equal(gems + 1, Gems);
-            // a hero who stops lets the bee pass: its flight ends at him, and he walks on to the next stick
-            p.Stick(0.5f).Do("wait 1.1", "press");
-            var bee = Fly(GM.Enemy_Fly[1], 0.8f);
+            // a hero who stops at once lets the enemy the game sets flying as his walk begins pass: its flight ends at him, and he walks on to the next stick
+            p.Stick(0.5f);
+            GM._Enemy_Fly_Check = true;
+            p.Until(() => GM.PC.CharacterMove.trigger, 3);
+            p.Do("press");
+            var bee = Get<enemy_fly>();
             p.Do("wait 1", "release", "wait 2").Stick(0.5f).Do("wait 1.2");
             Assert.True(bee == null);
             Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
@@ -107,7 +110,7 @@ namespace Tests
             q.Do("release", "wait 2").Stick(0.5f).Do("wait 1.2");
             Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
             // a hero who does not stop dies of what meets him: a bee, a fish up in its leap, a snowball (stage 4), a fireball (stage 5)
-            Assert.Equal("GameOver_Bee", Death(q => Fly(GM.Enemy_Fly[1], 3)));
+            Assert.Equal("GameOver_Arrow", Death(q => { }, true));
             Assert.Equal("GameOver_Fish", Death(q => q.InGap(GM.stage1_Fishs[0])));
             Assert.Equal("GameOver_Snow", Death(q => GM.StageChange(3), true));
             Assert.Equal("GameOver_Fire", Death(q => { GM.StageChange(4); q.Do("seed 3"); }, true)); // under seed 3 stage 5 sends the fire monster, not the meteor
@@ -151,10 +154,12 @@ namespace Tests
             bool goesOn = hero == 2 || hero == 3 || hero == 5 || hero == 6 || hero == 8 || hero == 9;
             if (hero == 1 || hero == 6 || hero == 8)
             {
-                // these heroes use a full gauge as they come on: chosen anew from the select screen; Tolphine and Tina disarm the fish
+                // these heroes use a full gauge as they come on: chosen anew from the select screen; Tina disarms the fish,
+                // Tolphine stops the water cannon of stage 4
                 p.Do("click UI pushSelect", "wait 1", "click UI/SelectUI/CharacterPanel/" + Scenes.Heroes[hero] + "/Character_Data pushStart", "wait 0.6");
                 GM.PC.Gage = 1;
-                if (hero != 1) p.InGap(GM.stage1_Fishs[0]);
+                if (hero == 6) { GM.StageChange(3); p.InGap(GM.stage4_WaterCannon, 1f); }
+                else if (hero == 8) p.InGap(GM.stage1_Fishs[0]);
             }
             else
             {
@@ -163,10 +168,11 @@ namespace Tests
                 if (hero == 4 || hero == 7) p.Stick(-0.5f).Do("wait 2");
                 else if (hero == 3 || hero == 5)
                 {
-                    // Skull and Heath answer a bee's hit with their skill
-                    p.Stick(0.5f).Until(() => GM.PC.CharacterMove.trigger, 3);
-                    Fly(GM.Enemy_Fly[1], 0.5f);
-                    p.Do("wait 0.5");
+                    // Skull and Heath answer the hit of the enemy the game sets flying as the walk begins with their skill
+                    p.Stick(0.5f);
+                    GM._Enemy_Fly_Check = true;
+                    p.Until(() => GM.PC.CharacterMove.trigger, 3);
+                    p.Do("wait 0.7");
                 }
                 else p.Stick(0.5f);
             }
@@ -174,9 +180,11 @@ namespace Tests
             Assert.False(Active("UI/GameOverUI"));
             if (goesOn)
             {
-                // the run goes on: the next stick lands; the hero walks past the fish the skill disarmed, or to the gold box
+                // the run goes on: the next stick lands; the hero walks past the fish or cannon the skill disarmed, or to the gold box
                 // (Hook) or luck bag (ChunYang) that dropped on the next block, and picks it up
                 int coins = Coins;
+                if (hero == 3 || hero == 5) // the walk the hit broke ends on the next block
+                    Assert.True(p.Until(() => GM.PresentState == GameManager.GameState.StickState, 5) && System.Math.Abs(GM.PresentBlock.transform.position.x - GM.PC.transform.position.x) < 0.1f);
                 Assert.True(p.Stick(0.3f).Until(() => GM.PresentState == GameManager.GameState.CharacterState, 3));
                 p.Do("wait 2");
                 if (hero == 6 || hero == 8) Assert.False(Active("UI/GameOverUI"));
