@@ -109,7 +109,7 @@ namespace Tests
             Assert.True(q.Until(() => fish.transform.localPosition.y > 3, 4) && q.Until(() => fish.transform.localPosition.y < 0, 4));
             q.Do("release", "wait 2").Stick(0.5f).Do("wait 1.2");
             Assert.Equal(GameManager.GameState.CharacterState, GM.PresentState);
-            // a hero who does not stop dies of what meets him: a bee, a fish up in its leap, a snowball (stage 4), a fireball (stage 5)
+            // a hero who does not stop dies of what meets him: an arrow set flying as his walk begins, a fish up in its leap, a snowball (stage 4), a fireball (stage 5)
             Assert.Equal("GameOver_Arrow", Death(q => { }, true));
             Assert.Equal("GameOver_Fish", Death(q => q.InGap(GM.stage1_Fishs[0])));
             Assert.Equal("GameOver_Snow", Death(q => GM.StageChange(3), true));

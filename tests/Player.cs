@@ -83,16 +83,6 @@ namespace Tests
             return hazard;
         }
 
-        /// <summary>A flying enemy set on the hero from the given offset, as GameManager.MakeEnemy_Fly sets one.</summary>
-        public static GameObject Fly(GameObject prefab, float right, float up = 0.5f)
-        {
-            var fly = (GameObject)UnityEngine.Object.Instantiate(prefab);
-            fly.transform.parent = GM.PresentBlock.transform;
-            fly.transform.position = GM.PC.transform.position + Vector3.right * right + Vector3.up * up;
-            fly.GetComponent<enemy_fly>().fly_setting(GM.PC);
-            return fly;
-        }
-
         /// <summary>What the game-over window names as the cause of death.</summary>
         public static string Cause { get { return Find("UI/GameOverUI/Score_1/Name/GameOver_Sprite").GetComponent<UISprite>().spriteName; } }
 
