@@ -116,6 +116,13 @@ public class Rank : MonoBehaviour {
 
 	public void SetMyData()
 	{
+		for(int i = 0 ; i < FBUserList.Count ; i++)
+		{
+			if(FBUserList[i].id == MyData.id)
+			{
+				MyData = FBUserList[i];
+			}
+		}
 	}
 
 	public void FBUserListClear()

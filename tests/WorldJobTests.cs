@@ -101,10 +101,12 @@ namespace Tests
             p.Do("wait 0.5", "tap");
         }
 
-        [Fact]
-        public void Friends()
+        [Theory]
+        [InlineData("10", "10,30,9000")]
+        [InlineData("50", "30,50,9000")]
+        public void Friends(string best, string ranked)
         {
-            var p = Ready("Tutorial", "True", "BestScore", "10");
+            var p = Ready("Tutorial", "True", "BestScore", best);
             Rank.GetInstance().SetRank("f2", "Ben", "9000");
             Rank.GetInstance().SetRank("f1", "Ann", "30");
             Rank.GetInstance().SetRank(null, "Me", "10");
@@ -112,10 +114,11 @@ namespace Tests
             FacebookFriendPhotoCall.GetInstance().GetPhoto("f1", "http://127.0.0.1:1/ann.png");
             FacebookFriendPhotoCall.GetInstance().GetPhoto("f2", "http://127.0.0.1:1/ben.png");
             Assert.True(p.UntilReal(() => GM.FriendList.Count == 3, 12));
-            Assert.Equal(new[] { "10", "30", "9000" }, GM.FriendList.Select(f => f.Score));
+            Assert.Equal(ranked, string.Join(",", GM.FriendList.Select(f => f.Score)));
+            Assert.Equal("Me", GM.FriendList.Single(f => f.id == null).Name);
             Find("UI").transform.Find("FriendRank").gameObject.SetActive(true);
             p.Do("wait 0.1");
-            Assert.Equal("9000", Label("UI/FriendRank/Rank/Face_0/Score"));
+            Assert.Equal(string.Join(",", ranked.Split(',').Reverse()), string.Join(",", new[] { 0, 1, 2 }.Select(i => Label("UI/FriendRank/Rank/Face_" + i + "/Score"))));
             p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay", "wait 0.5");
             Assert.True(Active("UI/PlayUI/Face_Small(Clone)") || GM.NextBlock.transform.Find("Friend_Sign(Clone)") != null);
         }
