@@ -42,7 +42,7 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
         public static void ClipEvent(string objectName, string param, float after, string method)
         {
-            clips.Add(new Clip { obj = objectName, param = param, after = after, method = method });
+            ClipEvent(objectName, param, after, go => go.SendMessage(method, null, SendMessageOptions.DontRequireReceiver));
         }
         /// <summary>What a clip's curves set on the object (a child's active flag...), after seconds.</summary>
         public static void ClipEvent(string objectName, string param, float after, Action<GameObject> curve)
@@ -304,12 +304,7 @@ namespace UnityEngine
         {
             string name = go.name.Replace("(Clone)", "");
             foreach (Clip c in clips.Where(c => c.obj == name && c.param == param).ToList())
-                After(c.after, () =>
-                {
-                    if (go == null) return;
-                    if (c.curve != null) c.curve(go);
-                    else go.SendMessage(c.method, null, SendMessageOptions.DontRequireReceiver);
-                });
+                After(c.after, () => { if (go != null) c.curve(go); });
         }
 
         internal static void FireSpine(SkeletonAnimation sa, string animation, int play)
