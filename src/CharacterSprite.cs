@@ -40,6 +40,14 @@ public class CharacterSprite : MonoBehaviour
             return "Heath_stand_1";
         else if (index == 6)
             return "Tolphine_stand_1";
+        else if (index == 7)
+            return "Santa_stand_1";
+        else if (index == 8)
+            return "Tina_stand_1";
+        else if (index == 9)
+            return "ChunYang_stand_1";
+        else if (index == 10)
+            return "Robo_stand_1";
         else
             return null;
     }

@@ -447,7 +447,7 @@ public class GUIManager : MonoBehaviour {
 	}
 	public void setScore(float score)
 	{
-        PlayUI.transform.FindChild ("ScoreLabel").GetComponent<UILabel> ().text = score.ToString ("N0").Replace(",", string.Empty)+"M";	           
+        PlayUI.transform.FindChild ("ScoreLabel").GetComponent<UILabel> ().text = score.ToString ("N0", System.Globalization.CultureInfo.InvariantCulture).Replace(",", string.Empty)+"M";	           
 	}
 	string getScore()
 	{

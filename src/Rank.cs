@@ -101,7 +101,7 @@ public class Rank : MonoBehaviour {
 			}
 			else if(makeCount == 4)
 			{
-				ObjectList[3].Setting(Face,Score);
+				ObjectList[4].Setting(Face,Score);
 				makeCount++;
 			}
 		}
@@ -187,7 +187,7 @@ public class Rank : MonoBehaviour {
 			{
 				ccount++;
 				if(ccount>=2)
-					FBUserList.RemoveAt(i);
+					FBUserList.RemoveAt(i--);
 			}
 		} 
 	}

@@ -46,33 +46,29 @@ public class SeasonReward : MonoBehaviour {
             // 버전이 올라간 상황
             if (_Data._Version != _VersionCheck)
             {
-                // 업데이트를 처음으로 한 상황
-                if (_VersionUpdateCheck == null || _VersionUpdateCheck != "True")
+                // 버전 업데이트 체크 모드 ON
+                Shard.Save_Data("RewardList_VersionUpdateCheck", "True");
+
+                // 받아온 리스트 카운트를 저장함
+                Shard.Save_Data("RewardListBar_Count", _Data._RewardList.Count.ToString());
+
+                // 다 지우고 생성하기
+                SetRewardBarList_Clear();
+
+                // 받아온 보상 리스트 만큼 생성함
+                for (int i = 0; i < _Data._RewardList.Count; i++)
                 {
-                    // 버전 업데이트 체크 모드 ON
-                    Shard.Save_Data("RewardList_VersionUpdateCheck", "True");
+                    // 보상 리스트를 생성하고
+                    SetRewardBar(i, _Data._RewardList[i]._Gem, _Data._RewardList[i]._Gold, _Data._RewardList[i]._Rank);
 
-                    // 받아온 리스트 카운트를 저장함
-                    Shard.Save_Data("RewardListBar_Count", _Data._RewardList.Count.ToString());
-
-                    // 다 지우고 생성하기
-                    SetRewardBarList_Clear();
-
-                    // 받아온 보상 리스트 만큼 생성함
-                    for (int i = 0; i < _Data._RewardList.Count; i++)
-                    {
-                        // 보상 리스트를 생성하고
-                        SetRewardBar(i, _Data._RewardList[i]._Gem, _Data._RewardList[i]._Gold, _Data._RewardList[i]._Rank);
-
-                        // 보상 리스트를 저장함
-                        Shard.Save_Data("RewardListBar_" + i + "_Gem", _Data._RewardList[i]._Gem.ToString());
-                        Shard.Save_Data("RewardListBar_" + i + "_Gold", _Data._RewardList[i]._Gold.ToString());
-                        Shard.Save_Data("RewardListBar_" + i + "_Rank", _Data._RewardList[i]._Rank);
-                    }
-
-                    // 버전을 업데이트 시킴
-                    Shard.Save_Data("RewardList_Vesion", _Data._Version);
+                    // 보상 리스트를 저장함
+                    Shard.Save_Data("RewardListBar_" + i + "_Gem", _Data._RewardList[i]._Gem.ToString());
+                    Shard.Save_Data("RewardListBar_" + i + "_Gold", _Data._RewardList[i]._Gold.ToString());
+                    Shard.Save_Data("RewardListBar_" + i + "_Rank", _Data._RewardList[i]._Rank);
                 }
+
+                // 버전을 업데이트 시킴
+                Shard.Save_Data("RewardList_Vesion", _Data._Version);
             }
             else
             {

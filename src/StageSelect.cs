@@ -181,6 +181,7 @@ public class StageSelect : MonoBehaviour
 
     void SelectPopupOKEnd()
     {
+        SelectWindowInput(true);
         _SelectPopup.SetActive(false);
         _Coin.SetActive(false);
         _StageWindow.SetActive(false);

@@ -824,7 +824,7 @@ namespace Start
             Go(managers, "FacebookFriendPhotoCall", typeof(FacebookFriendPhotoCall));
             var rank = Go(ui, "FriendRank/Rank", typeof(Rank)).C<Rank>();
             rank.ExitButton = C<UIButton>(ui, "FriendRank/Exit");
-            rank.ObjectList = Enumerable.Range(0, 4).Select(i =>
+            rank.ObjectList = Enumerable.Range(0, 5).Select(i =>
             {
                 var f = Go(rank.gameObject, "Face_" + i, typeof(FaceBar)).C<FaceBar>();
                 f.Front = UISprite(f.gameObject, "Front");

@@ -1,4 +1,5 @@
 // One short test a job of JOBS.md: the menus, the shop, quests, options, presents, back key, push, ads.
+using System.Globalization;
 using System.Linq;
 using Start;
 using UnityEngine;
@@ -14,7 +15,9 @@ namespace Tests
         [Fact]
         public void CharacterSelect()
         {
-            var p = Ready().Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1", "click UI/SelectUI/SelectBackButton pushSelectBack", "wait 1");
+            var p = Ready("Tutorial", "True", "Character", "7");
+            Assert.Equal("Santa_stand_1", Find("UI/RedyUI/Character").GetComponent<UISprite>().spriteName);
+            p.Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1", "click UI/SelectUI/SelectBackButton pushSelectBack", "wait 1");
             Assert.False(Active("UI/SelectUI"));
             Assert.True(Active("UI/RedyUI"));
             p.Do("click UI/RedyUI/Buttons/SelectButton pushSelect", "wait 1");
@@ -102,22 +105,34 @@ namespace Tests
             Assert.False(Active("UI/QuestWindow"));
         }
 
-        [Fact]
-        public void StageSelect()
+        /// <summary>The German case starts past 1000M, where the device's locale would group the score's digits.</summary>
+        [Theory]
+        [InlineData(2, 1000, "en-US")]
+        [InlineData(4, 6000, "de-DE")]
+        public void StageSelect(int stage, int gold, string culture)
         {
-            var p = Ready("Tutorial", "True", "Stage_Select_2", "True").Do("click UI/RedyUI/Buttons/StageButton SelectWindowOn", "wait 0.5");
-            Assert.Equal("Select_2", Find("UI/StageSelectUI/StageWindow/Scroll/Stage_2/Sprite").GetComponent<UISprite>().spriteName);
-            Assert.Equal("Select_Lock", Find("UI/StageSelectUI/StageWindow/Scroll/Stage_3/Sprite").GetComponent<UISprite>().spriteName);
-            int coins = Coins;
-            p.Do("click UI/StageSelectUI/StageWindow/Scroll/Stage_3 OnClick");
-            Assert.False(Active("UI/StageSelectUI/SelectPopup"));
-            p.Do("click UI/StageSelectUI/StageWindow/Scroll/Stage_2 OnClick");
-            Assert.Equal("Pay 1000 gold to start at stage 2?", Label("UI/StageSelectUI/SelectPopup/Text"));
-            p.Do("click UI/StageSelectUI/SelectPopup/OKButton SelectPopupOK", "wait 1");
-            Assert.Equal(coins - 1000, Coins);
-            Assert.Equal(1, GM.StageIndex);
-            Assert.Equal(300f, GM.Score);
-            Assert.True(Active("UI/PlayUI"));
+            var was = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                const string scroll = "UI/StageSelectUI/StageWindow/Scroll/Stage_";
+                var p = Ready("Tutorial", "True", "Coin", "10000", "Stage_Select_" + stage, "True").Do("click UI/RedyUI/Buttons/StageButton SelectWindowOn", "wait 0.5");
+                Assert.Equal("Select_" + stage, Find(scroll + stage + "/Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Select_Lock", Find(scroll + (stage + 1) + "/Sprite").GetComponent<UISprite>().spriteName);
+                p.Do("click " + scroll + (stage + 1) + " OnClick");
+                Assert.False(Active("UI/StageSelectUI/SelectPopup"));
+                p.Do("click " + scroll + stage + " OnClick");
+                Assert.Equal("Pay " + gold + " gold to start at stage " + stage + "?", Label("UI/StageSelectUI/SelectPopup/Text"));
+                p.Do("click UI/StageSelectUI/SelectPopup/OKButton SelectPopupOK", "wait 1");
+                Assert.Equal(10000 - gold, Coins);
+                Assert.Equal(stage - 1, GM.StageIndex);
+                Assert.Equal(GM.NextStageScore[stage - 2], GM.Score);
+                Assert.True(Active("UI/PlayUI"));
+                p.Stick(0.5f).Stick(-0.5f).Do("wait 5");
+                Assert.Equal(Saved("BestScore") + "M", Label("UI/GameOverUI/Score_1/PresentScore"));
+                Assert.True(int.Parse(Saved("BestScore")) > GM.NextStageScore[stage - 2]);
+            }
+            finally { CultureInfo.CurrentCulture = was; }
         }
 
         [Fact]

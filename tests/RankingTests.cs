@@ -85,6 +85,12 @@ namespace Tests
             Assert.Equal(5, Find("UI/RankingUI/SeasonDetail/Grid").transform.childCount);
             p.Do("key escape", "wait 0.5");
             Assert.False(Active("UI/RankingUI/SeasonDetail"));
+            server.Version = "2";
+            server.Rewards = server.Rewards.Take(3).ToList();
+            p.Do("wait 0.5", "click UI/RankingUI/RankingWindow/SeasonButton SeasonDetailPopupOn", "wait 0.5");
+            Assert.Equal("2", Saved("RewardList_Vesion"));
+            Assert.Equal(3, Find("UI/RankingUI/SeasonDetail/Grid").transform.childCount);
+            p.Do("key escape", "wait 0.5");
 
             server.Handle("ScoreComboUpdate", new Dictionary<string, string> { { "userid", "Alice" }, { "playcharacter", "0" }, { "score", "10" }, { "combo", "1" } });
             int coins = int.Parse(Saved("Coin"));

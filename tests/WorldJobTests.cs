@@ -101,24 +101,26 @@ namespace Tests
             p.Do("wait 0.5", "tap");
         }
 
+        /// <summary>The friends' scores come in the server's order, best first; the window has five bars.</summary>
         [Theory]
-        [InlineData("10", "10,30,9000")]
-        [InlineData("50", "30,50,9000")]
-        public void Friends(string best, string ranked)
+        [InlineData("10", "9000,30", "10,30,9000")]
+        [InlineData("50", "9000,30", "30,50,9000")]
+        [InlineData("10", "9000,800,700,600,30", "10,30,600,700,800,9000")]
+        public void Friends(string best, string friends, string ranked)
         {
             var p = Ready("Tutorial", "True", "BestScore", best);
-            Rank.GetInstance().SetRank("f2", "Ben", "9000");
-            Rank.GetInstance().SetRank("f1", "Ann", "30");
+            string[] scores = friends.Split(',');
+            for (int i = 0; i < scores.Length; i++) Rank.GetInstance().SetRank("f" + i, "Friend " + i, scores[i]);
             Rank.GetInstance().SetRank(null, "Me", "10");
             FacebookFriendPhotoCall.GetInstance().GetPhoto(null, "http://127.0.0.1:1/me.png");
-            FacebookFriendPhotoCall.GetInstance().GetPhoto("f1", "http://127.0.0.1:1/ann.png");
-            FacebookFriendPhotoCall.GetInstance().GetPhoto("f2", "http://127.0.0.1:1/ben.png");
-            Assert.True(p.UntilReal(() => GM.FriendList.Count == 3, 12));
+            for (int i = 0; i < scores.Length; i++) FacebookFriendPhotoCall.GetInstance().GetPhoto("f" + i, "http://127.0.0.1:1/f" + i + ".png");
+            Assert.True(p.UntilReal(() => GM.FriendList.Count == scores.Length + 1, 12));
             Assert.Equal(ranked, string.Join(",", GM.FriendList.Select(f => f.Score)));
             Assert.Equal("Me", GM.FriendList.Single(f => f.id == null).Name);
             Find("UI").transform.Find("FriendRank").gameObject.SetActive(true);
             p.Do("wait 0.1");
-            Assert.Equal(string.Join(",", ranked.Split(',').Reverse()), string.Join(",", new[] { 0, 1, 2 }.Select(i => Label("UI/FriendRank/Rank/Face_" + i + "/Score"))));
+            var shown = ranked.Split(',').Reverse().Take(5).ToList();
+            Assert.Equal(shown, Enumerable.Range(0, shown.Count).Select(i => Label("UI/FriendRank/Rank/Face_" + i + "/Score")));
             p.Do("click UI/RedyUI/Buttons/PlayButton pushPlay", "wait 0.5");
             Assert.True(Active("UI/PlayUI/Face_Small(Clone)") || GM.NextBlock.transform.Find("Friend_Sign(Clone)") != null);
         }

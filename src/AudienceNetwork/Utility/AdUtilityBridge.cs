@@ -11,9 +11,8 @@ namespace AudienceNetwork.Utility
 
 		private static IAdUtilityBridge createInstance()
 		{
-			// Every platform except the macOS editor gets the Android bridge, so only there are
-			// the fixed values below used.
-			if (Application.platform != RuntimePlatform.OSXEditor)
+			// Only Android gets the Android bridge; every other platform uses the fixed values below.
+			if (Application.platform == RuntimePlatform.Android)
 			{
 				return new AdUtilityBridgeAndroid();
 			}
