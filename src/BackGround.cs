@@ -57,8 +57,8 @@ public class BackGround : MonoBehaviour {
             // 이동만큼 본인의 이미지가 넓이만큼
             transform.position = Other.position + Vector3.right * (OtherBack.rend.sprite.rect.width / 200.0f) + Vector3.right * (rend.sprite.rect.width / 200.0f);
             
-            this.name = this.name.Remove(3, 2) + "_C";
-            Other.name = this.name.Remove(3, 2) + "_P";
+            this.name = this.name.Remove(this.name.Length - 2, 2) + "_C";
+            Other.name = this.name.Remove(this.name.Length - 2, 2) + "_P";
         }
     }
 }

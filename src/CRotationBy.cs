@@ -38,6 +38,7 @@ public class CRotationBy : CAtion {
 		if (!trigger) {
 
 			angleCount = 0f;
+			accelerationCount = 1f;
 			
 			trigger = true;
 		}

@@ -38,6 +38,7 @@ public class ComboManager : MonoBehaviour {
 
 		LuckyManager.GetInstance().LuckyEffect();
 
+		CancelInvoke("EndCombo");
 		Invoke("EndCombo", 1.3f);
 	}
 

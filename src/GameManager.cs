@@ -777,7 +777,7 @@ public class GameManager : MonoBehaviour {
                     }
                 }
             }
-            if (i != -1 && float.Parse(FriendList[i].Score) <= (3.5f + randomNum + 2.5f) * 4 + Score)
+            if (i != -1 && float.Parse(FriendList[i].Score) <= (3.5f + randomNum + 2.5f) * 12 + Score)
             {
                 UI.SendMessage("FriendOff");
                 Friend_Sign.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = FriendList[i].Photo;

@@ -97,7 +97,7 @@ public class LanguageManager : MonoBehaviour
 
         for(int i = 0 ; i < TXTData.Length ; ++i)
         {
-            if (TXTData[i].IndexOf(tag) != -1)
+            if (TXTData[i].StartsWith(tag + " "))
             {                
                 return TXTData[i].Substring(tag.Length + 1).Replace("<nl>","\r\n");
             }

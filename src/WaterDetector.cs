@@ -21,6 +21,7 @@ public class WaterDetector : MonoBehaviour {
          if (Hit.tag == "wave")
          {
              mass = 0.08f;
+             return;
          }
          else if (Hit.tag == "Stick")
          {

@@ -25,7 +25,8 @@ namespace Tests
             Assert.True(p.UntilReal(() => answer != null, 12));
             Assert.Null(bundle);
             Assert.NotEqual("http://127.0.0.1:1/stage.bundle", answer);
-            Assert.True(Active("DownloadBehaviour"));
+            p.Do("wait 0.1");
+            Assert.False(Active("DownloadBehaviour"));
         }
 
         [Fact]

@@ -33,12 +33,14 @@ namespace CalsaRa {
 	
 				if (www.error != null) {
 					needdata.mRequest(null, www.error, 0);
+					Destroy (this.gameObject);
 					yield break;
 				}
 	
 				AssetBundle bundle = www.assetBundle;
 				needdata.mRequest(bundle, needdata.mURL, needdata.mVersion);
 			}
+			Destroy (this.gameObject);
 		}
 	}
 }

@@ -21,6 +21,8 @@ namespace CalsaRa {
 			
 			if (needdata.mRequest != null) {
 				StartCoroutine (WaitForRequest (needdata));
+			} else {
+				Destroy (this.gameObject);
 			}
 
 			return needdata;

@@ -157,6 +157,11 @@ public class Syverio_AdsManager : MonoBehaviour
         {
             ShowUnityAds();
         }
+
+        else if (_Fail != null)
+        {
+            _Fail();
+        }
     }
 
     private AudienceNetwork.AdView adView;
@@ -485,6 +490,8 @@ public class Syverio_AdsManager : MonoBehaviour
 
         _interstitial = new AudienceNetwork.InterstitialAd(FacebookInterstitial_Android_PlacementID);
 
+        if (interstitialAd != null)
+            interstitialAd.Dispose();
         interstitialAd = _interstitial;
 
         // Assign the event handler methods (described below).
