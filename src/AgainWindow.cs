@@ -19,12 +19,12 @@ public class AgainWindow : MonoBehaviour
         {
             Again();   //부활 처리
             Syverio_AdsManager.GetInstance().GoogleAnalytics_InGame_Continue_VideoAds();
-        }, hs);
+        }, NoRevive);
     }
     /// <summary>
     /// An empty failure callback: a failed video ad revives nothing and leaves the window as it is.
     /// </summary>
-    static Syverio_AdsManager.Fail hs = () =>
+    static Syverio_AdsManager.Fail NoRevive = () =>
     {
     };
 
@@ -102,9 +102,9 @@ public class AgainWindow : MonoBehaviour
         GameManager.GetInstance().PC.transform.localPosition = GameManager.GetInstance().PalyCharacter[GameManager.GetInstance().CharacterIndex].transform.localPosition + Vector3.up * 0.73f;
         GameManager.GetInstance().PC.transform.localEulerAngles = Vector3.zero;
 
-        Stick Sti = GameManager.GetInstance().PresentBlock.GetComponentInChildren<Stick>();
-        if (Sti != null)
-            Destroy(Sti.gameObject);
+        Stick stick = GameManager.GetInstance().PresentBlock.GetComponentInChildren<Stick>();
+        if (stick != null)
+            Destroy(stick.gameObject);
         // The state restore in AgainEnd waits until this 0.2 second slide has finished.
         CMoveBy Mb = gameObject.GetComponent<CMoveBy>();
         Mb.setting(new Vector3(-2000f, 0f, 0f), 0.2f);

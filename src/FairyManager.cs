@@ -170,12 +170,12 @@ public class FairyManager : MonoBehaviour {
 		if(list.Count == 0)
 			return 3;
 
-		int intndex = Random.Range(0, list.Count + 1);
+		int index = Random.Range(0, list.Count + 1);
 
-		if(intndex == list.Count)
+		if(index == list.Count)
 			return 3;
 
-		return list[intndex];
+		return list[index];
 	}
 
 	public void StartFairy() {

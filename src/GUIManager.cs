@@ -486,9 +486,9 @@ public class GUIManager : MonoBehaviour {
 	}
 	void stopCall()
 	{
-		Transform friendO = PlayUI.transform.FindChild("Face_Small(Clone)");
-		if(friendO != null)
-		{friendO.gameObject.SetActive(false);}
+		Transform friend = PlayUI.transform.FindChild("Face_Small(Clone)");
+		if(friend != null)
+		{friend.gameObject.SetActive(false);}
 		FairyManager.GetInstance().BuffAllStop();
 		Time.timeScale = 0f;
 		
@@ -570,14 +570,14 @@ public class GUIManager : MonoBehaviour {
 	void SelectPanelSet()
 	{
 		Transform SelectPanel = SelectUI.transform.FindChild ("CharacterPanel");
-		UIPanel Panelpanel = SelectPanel.GetComponent<UIPanel> ();
+		UIPanel panel = SelectPanel.GetComponent<UIPanel> ();
 		UIGrid SelectGrid = SelectPanel.GetComponent<UIGrid>();		
 		string CI = Syverio_DataManager.Shard.Load_Data ("Character");
 		if (CI == null) {
 			CI = "0";
 		}
 		SelectPanel.localPosition = new Vector3 (int.Parse (CI) * SelectGrid.cellWidth * -1, SelectPanel.localPosition.y, SelectPanel.localPosition.z);
-		Panelpanel.clipOffset = new Vector2 (int.Parse(CI) * SelectGrid.cellWidth, Panelpanel.clipOffset.y);
+		panel.clipOffset = new Vector2 (int.Parse(CI) * SelectGrid.cellWidth, panel.clipOffset.y);
 	}
 	void SelectCall()
 	{

@@ -601,25 +601,25 @@ public class GameManager : MonoBehaviour {
 
                     if (StageIndex == 3)//4 스테이지 water
                     {
-                        GameObject fish2 = Instantiate(stage4_WaterCannon) as GameObject;
-                        fish2.transform.parent = PresentBlock.transform;
-                        fish2.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
+                        GameObject waterCannon = Instantiate(stage4_WaterCannon) as GameObject;
+                        waterCannon.transform.parent = PresentBlock.transform;
+                        waterCannon.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
                     }
                     else if (StageIndex == 4)// 5 스테이지 fire 
                     {
                         if (NextBlock.transform.position.x - PresentBlock.transform.position.x <= 3.5f)
                         {
-                            GameObject stage5_WaterCannon2 = Instantiate(stage5_WaterCannon) as GameObject;
-                            stage5_WaterCannon2.transform.parent = PresentBlock.transform;
-                            stage5_WaterCannon2.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
+                            GameObject waterCannon = Instantiate(stage5_WaterCannon) as GameObject;
+                            waterCannon.transform.parent = PresentBlock.transform;
+                            waterCannon.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
                         }
                         else
                         {
                             if (Random.Range(0, 2) == 0)
                             {
-                                GameObject stage5_WaterCannon2 = Instantiate(stage5_WaterCannon) as GameObject;
-                                stage5_WaterCannon2.transform.parent = PresentBlock.transform;
-                                stage5_WaterCannon2.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
+                                GameObject waterCannon = Instantiate(stage5_WaterCannon) as GameObject;
+                                waterCannon.transform.parent = PresentBlock.transform;
+                                waterCannon.transform.localPosition = new Vector2(Random.Range(1.5f, NextBlock.transform.position.x - PresentBlock.transform.position.x - 1.5f), 1.0f);
                             }
 
                         }

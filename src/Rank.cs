@@ -164,8 +164,8 @@ public class Rank : MonoBehaviour {
 				for(int i = 0 ; i < FBUserList.Count ; i++)
 				{
 					Debug.Log("Index( "+i+" )           FBListscore : "+FBUserList[i].Score+"               tempscore : "+MyData_Temp.Score);
-					FBUser fbTEMP = FBUserList[i];
-					if(int.Parse(fbTEMP.Score) < int.Parse(MyData_Temp.Score))
+					FBUser user = FBUserList[i];
+					if(int.Parse(user.Score) < int.Parse(MyData_Temp.Score))
 					{
 						FBUserList.Insert(i,MyData_Temp);
 						MyRanking = i+1;
@@ -180,13 +180,13 @@ public class Rank : MonoBehaviour {
 				}
 			}
 		}
-		int ccount = 0;
+		int count = 0;
 		for(int i = 0 ; i < FBUserList.Count ; i++)
 		{
 			if(FBUserList[i].id == MyData.id)
 			{
-				ccount++;
-				if(ccount>=2)
+				count++;
+				if(count>=2)
 					FBUserList.RemoveAt(i--);
 			}
 		} 
@@ -213,8 +213,8 @@ public class Rank : MonoBehaviour {
 		int i;
 		for(i = 0 ; i < FBUserList.Count ; i ++)
 		{
-			FBUser fbtemp = FBUserList[i];
-			if(fbtemp.id == UserID)
+			FBUser user = FBUserList[i];
+			if(user.id == UserID)
 			{
 				FBUser temp = FBUserList[i];
 				temp.Photo = photo;
