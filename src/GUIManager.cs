@@ -150,10 +150,6 @@ public class GUIManager : MonoBehaviour {
 		QuestManager.GetInstance ().SetMasterQuest (1, int.Parse (getScore ()));
 		QuestManager.GetInstance ().SetMasterQuest (2, int.Parse (getScore ()));
 		QuestManager.GetInstance ().SetMasterQuest (3, ComboManager.GetInstance ()._PerfectCount);
-		string Coin = Syverio_DataManager.Shard.Load_Data ("Coin");
-		if (Coin == null) {
-			Coin="0";
-		}
 		QuestManager.GetInstance ().SetQuest (2, CoinManager.GetInstance ().GetRunTimeCoin());
 		QuestManager.GetInstance ().SetMasterQuest (5, CoinManager.GetInstance ().GetRunTimeCoin());
 		QuestManager.GetInstance ().SetMasterQuest (6, CoinManager.GetInstance ().GetRunTimeCoin());
@@ -336,10 +332,6 @@ public class GUIManager : MonoBehaviour {
 			SetBestCombo();
 			SetSeasonScore();	
 			SetSeasonCombo ();	
-			string Coin = Syverio_DataManager.Shard.Load_Data ("Coin");
-			if (Coin == null) {
-				Coin = "0";
-			}
 			OverPanal.FindChild("GetGold").GetComponent<UILabel>().text =CoinManager.GetInstance().GetRunTimeCoin ().ToString();
 			OverPanal.FindChild("GetGem").GetComponent<UILabel>().text =FairyManager.GetInstance().GetGemCount ().ToString();
 			RankingUI.GetComponent<NetRank>().UpdateClick(GameManager.GetInstance().CharacterIndex,int.Parse(getScore()), ComboManager.GetInstance()._MaxCombo);				

@@ -102,14 +102,14 @@ public class NetRank : MonoBehaviour
                 for (int i = 0; i < result._TopScore50.Count; i++)
                 {
                     _RankUI._DistanceList.Add(new Ranking.PlayerData(
-                        (int)result._TopScore50[i]._Character,
+                        result._TopScore50[i]._Character,
                         result._TopScore50[i]._UserID,
                         (int)result._TopScore50[i]._TopScore));
                 }
 
                 _RankUI._MyDistance = new Ranking.PlayerData(
                         result._Rank,
-                        (int)result._MyScore._Character,
+                        result._MyScore._Character,
                         result._MyScore._UserID,
                         (int)result._MyScore._TopScore);
 
@@ -149,14 +149,14 @@ public class NetRank : MonoBehaviour
                 for (int i = 0; i < result._TopCombo50.Count; i++)
                 {
                     _RankUI._ComboList.Add(new Ranking.PlayerData(
-                        (int)result._TopCombo50[i]._Character,
+                        result._TopCombo50[i]._Character,
                         result._TopCombo50[i]._UserID,
                         (int)result._TopCombo50[i]._TopCombo));
                 }
 
                 _RankUI._MyCombo = new Ranking.PlayerData(
                         result._Rank,
-                        (int)result._MyCombo._Character,
+                        result._MyCombo._Character,
                         result._MyCombo._UserID,
                         (int)result._MyCombo._TopCombo);
 

@@ -52,7 +52,7 @@ public class Quest : MonoBehaviour {
 	{
 		StartSetting();
 
-		GetButtonLabel.text = ((QuestData.RewardType)_EndQuest._RewardData._Type == QuestData.RewardType.Gold ? "G" : "J") + "\n"
+		GetButtonLabel.text = (_EndQuest._RewardData._Type == QuestData.RewardType.Gold ? "G" : "J") + "\n"
 								+ "X " + _EndQuest._RewardData._Value.ToString();
 
 		string reward = Syverio_DataManager.Shard.Load_Data(gameObject.name + "Reward");
@@ -168,10 +168,10 @@ public class Quest : MonoBehaviour {
 	{
 		GUIManager.GetInstance().ButtonSoundPlay();
 
-		if((QuestData.RewardType)_EndQuest._RewardData._Type == QuestData.RewardType.Gold)
-			CoinManager.GetInstance().Add((int)_EndQuest._RewardData._Value);
+		if(_EndQuest._RewardData._Type == QuestData.RewardType.Gold)
+			CoinManager.GetInstance().Add(_EndQuest._RewardData._Value);
 		else
-			GemManager.GetInstance().Add((int)_EndQuest._RewardData._Value);
+			GemManager.GetInstance().Add(_EndQuest._RewardData._Value);
 
 		Syverio_DataManager.Shard.Save_Data(gameObject.name + "Reward", System.Boolean.TrueString);
 		

@@ -173,13 +173,11 @@ public class Ranking : MonoBehaviour
     {
         bool result = false;
 
-        char _char;
         int _code;
 
         foreach(char tmpchar in _checkText)
         {
-            _char = tmpchar;
-            _code = _char;
+            _code = tmpchar;
 
 			switch(tmpchar)
 			{

@@ -56,7 +56,7 @@ public class TimeTest : MonoBehaviour {
             if (e.SocketError == SocketError.Success)
             {
                 byte[] receiveData = e.Buffer;
-                SocketAsyncEventArgs rArgs = new SocketAsyncEventArgs { RemoteEndPoint = (EndPoint)e.RemoteEndPoint };
+                SocketAsyncEventArgs rArgs = new SocketAsyncEventArgs { RemoteEndPoint = e.RemoteEndPoint };
                 
                 // The receive reuses the request buffer, so the reply overwrites it in place.
                 // Reading receiveData therefore reads the reply.
@@ -65,8 +65,6 @@ public class TimeTest : MonoBehaviour {
                 {
                     if (a.SocketError == SocketError.Success)
                     {
-                        byte[] recData = a.Buffer;
-
                         
                         ulong intPart = 0, fractPart = 0;
 

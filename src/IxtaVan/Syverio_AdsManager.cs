@@ -195,8 +195,6 @@ public class Syverio_AdsManager : MonoBehaviour
 
         adView.Register(this.gameObject);
 
-        var t = new List<string>();
-
         adView.AdViewDidLoad = () =>
         {
             if(DeviceDiagonalSizeInInches() > 6.5f)
