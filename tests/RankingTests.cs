@@ -1,4 +1,4 @@
-// The ranking jobs (21-23) against the ranking server stand-in on this machine, reached through the proxy setting.
+// Nickname, ranking lists and season rewards against the ranking server stand-in on this machine, reached through the proxy setting.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The rules, branches and error paths the jobs rest on, related cases grouped.
+// The rules, branches and error paths the game's features rest on, related cases grouped.
 using System;
 using System.Collections.Generic;
 using Soomla.Store;

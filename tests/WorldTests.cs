@@ -1,4 +1,4 @@
-// One short test a job of JOBS.md: downloads, network time, backgrounds and effects, friends, the NGUI examples.
+// One short test each: downloads, network time, backgrounds and effects, friends, the NGUI examples.
 using System.Linq;
 using CalsaRa;
 using Start;
@@ -8,7 +8,7 @@ using static Tests.Player;
 
 namespace Tests
 {
-    public class WorldJobTests
+    public class WorldTests
     {
         [Fact]
         public void AssetDownload()

@@ -1,4 +1,4 @@
-// One short test a job of JOBS.md: the menus, the shop, quests, options, presents, back key, push, ads.
+// One short test each: the menus, the shop, quests, options, presents, back key, push, ads.
 using System.Globalization;
 using System.Linq;
 using Start;
@@ -8,7 +8,7 @@ using static Tests.Player;
 
 namespace Tests
 {
-    public class MenuJobTests
+    public class MenuTests
     {
         const string Flora = "UI/SelectUI/CharacterPanel/Flora/Character_Data/";
 

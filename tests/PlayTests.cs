@@ -1,4 +1,4 @@
-// One short test a job of JOBS.md, through the start's scenes as a player types them.
+// A run as the player plays it, one short test each, through the start's scenes as a player types them.
 using System.Linq;
 using Start;
 using UnityEngine;
@@ -7,7 +7,7 @@ using static Tests.Player;
 
 namespace Tests
 {
-    public class JobTests
+    public class PlayTests
     {
         static Animator PCAnim { get { return GM.PC.GetComponent<Animator>(); } }
 
