@@ -14,7 +14,7 @@ public class SkeletonUtilityKinematicShadow : MonoBehaviour {
 	GameObject shadowRoot;
 
 	void Start () {
-		// The clone includes this component. It is destroyed on line 26 before the clone's Start
+		// The clone includes this component. It is destroyed below, before the clone's Start
 		// can run, so the clone never makes a copy of itself.
 		shadowRoot = (GameObject)Instantiate(this.gameObject);
 		if(hideShadow)
